@@ -1,0 +1,48 @@
+namespace at.quaralio.cyveto.ProfIt.Components
+{
+	/// <summary>
+	/// Kind of a project's output; EXE and ConsoleApplication are other names of Executable.
+	/// </summary>
+	public enum OutputType
+	{
+		Executable,
+		Library,
+		EXE = Executable,
+		ConsoleApplication = Executable
+	}
+
+	/// <summary>
+	/// What the build does with a file; Embedded is another name of EmbeddedResource.
+	/// </summary>
+	public enum BuildAction
+	{
+		Compile,
+		Content,
+		EmbeddedResource,
+		Embedded = EmbeddedResource
+	}
+
+	/// <summary>
+	/// What SolutionController.Changed reports. The request a caller sends and the event its
+	/// listeners handle are one value under two names (OpenSolution is SolutionOpened, ...).
+	/// </summary>
+	public enum Action
+	{
+		SolutionCreated,
+		SolutionOpened,
+		SolutionSaved,
+		SolutionClosed,
+		SolutionChanged,
+		ProjectAdded,
+		ParsingStopped,
+		MarkingsUpdated,
+		RangedColorsChanged,
+		SelectionFile,
+		SelectionStart,
+		SelectionStop,
+		OpenSolution = SolutionOpened,
+		StoreSolution = SolutionSaved,
+		CloseCurrentSolution = SolutionClosed,
+		AddProject = ProjectAdded
+	}
+}
