@@ -93,6 +93,7 @@ namespace at.quaralio.cyveto.ProfIt.CodeGen
 			}
 			cp.CompilerOptions = cpath;
 			cp.ReferencedAssemblies.Add( SystemInfo.ExeDirectory + "/at.quaralio.cyveto.ProfIt.Runtime.dll" );
+			File.Copy( SystemInfo.ExeDirectory + "/at.quaralio.cyveto.ProfIt.Runtime.dll", project.OutputDirectory + "/at.quaralio.cyveto.ProfIt.Runtime.dll", true );
 			cp.ReferencedAssemblies.Add( "System.dll" );
 			foreach (IReference r in project.References)
 			{
