@@ -5,6 +5,7 @@ using System.Windows.Forms;
 
 using at.quaralio.cyveto.ProfIt.Dialogs;
 using at.quaralio.cyveto.ProfIt.Components;
+using Action = at.quaralio.cyveto.ProfIt.Components.Action;
 using at.quaralio.cyveto.ProfIt.Controls;
 using at.quaralio.cyveto.ProfIt.Import;
 using at.quaralio.cyveto.ProfIt.CodeGen;
@@ -49,6 +50,10 @@ namespace at.quaralio.cyveto.ProfIt
     public static void AddProject (Project project, string path, bool addFiles)
     {
       currentSolution.AddProject(project);
+      if (addFiles)
+      {
+        addFilesToProject(path, project);
+      }
       PerformChanged(Action.AddProject, project);
     }
 
@@ -93,11 +98,6 @@ namespace at.quaralio.cyveto.ProfIt
       {
         // register solution as last opened solution
         Configuration.AddSolution (GetStorePath(solution));
-      }
-      else
-      {
-        MessageBox.Show("Could not open solution " + solution.Name);
-        return;
       }
 
       PerformChanged(Action.OpenSolution, solution);
@@ -238,13 +238,13 @@ namespace at.quaralio.cyveto.ProfIt
       if (BuildSolution ())
       {
         // ask to reset counters to zero
-        if ((Configuration.ResetCountersStrategy & ResetCounters.AskMe) != 0 && 
+        if ((Configuration.ResetCountersStrategy & at.quaralio.cyveto.ProfIt.ResetCounters.AskMe) != 0 && 
           SolutionController.CurrentSolution.GetLastProfilingResult() != null 
           && SolutionController.CurrentSolution.GetLastProfilingResult().MaximumCounter > 0)
         {
           DialogProvider.ShowResetCountersDialog();
         }
-        if ((Configuration.ResetCountersStrategy & ResetCounters.Always) != 0)
+        if ((Configuration.ResetCountersStrategy & at.quaralio.cyveto.ProfIt.ResetCounters.Always) != 0)
         {
           SolutionController.ResetCounters();
         }
@@ -301,9 +301,10 @@ namespace at.quaralio.cyveto.ProfIt
           SoapFormatter formatter = new SoapFormatter();
           formatter.Serialize (stream, SolutionController.CurrentSolution);		
           stream.Close();
+          currentSolution.Changed = false;
 
-          SolutionController.PerformChanged (Action.StoreSolution, currentSolution);
           Configuration.AddSolution (filename);
+          SolutionController.PerformChanged (Action.StoreSolution, currentSolution);
         }
         catch {}
         finally

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using at.quaralio.cyveto.ProfIt.Components;
+using Action = at.quaralio.cyveto.ProfIt.Components.Action;
 
 namespace at.quaralio.cyveto.ProfIt.Controls
 {

@@ -1,0 +1,221 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+using TD.SandBar;
+using at.quaralio.cyveto.ProfIt.Components;
+using at.quaralio.cyveto.ProfIt.Controls;
+using at.quaralio.cyveto.ProfIt.Dialogs;
+using at.quaralio.cyveto.ProfIt.Runtime;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace at.quaralio.cyveto.ProfIt.Tests
+{
+	/// <summary>
+	/// The program's jobs, run in its one window under Xvfb. A dialog a job opens is answered
+	/// by a timer, as a user would answer it.
+	/// </summary>
+	public class ProgramTest
+	{
+		private static Profiler profiler;
+
+		internal static Profiler Window
+		{
+			get
+			{
+				if (profiler == null)
+				{
+					SystemInfo.ExeDirectory = FileUtility.GetPath(typeof(CounterArray).Assembly.Location);
+					typeof(Profiler).GetField("splashScreen", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new SplashScreen());
+					typeof(Profiler).GetField("startTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, DateTime.MinValue);
+					profiler = (Profiler)Activator.CreateInstance(typeof(Profiler), true);
+					profiler.Show();
+					Application.DoEvents();
+				}
+				return profiler;
+			}
+		}
+
+		internal static object Field(object o, string name)
+		{
+			return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.FlattenHierarchy).GetValue(o);
+		}
+
+		internal static void Call(object o, string method)
+		{
+			o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, EventArgs.Empty });
+		}
+
+		internal static MenuButtonItem Item(string name)
+		{
+			return (MenuButtonItem)Field(Window, name);
+		}
+
+		internal static void Activate(string menuItem)
+		{
+			Item(menuItem).PerformActivate();
+			Application.DoEvents();
+		}
+
+		internal static string Output
+		{
+			get { return ((RichTextBox)Field(Window, "richTextBoxOutput")).Text; }
+		}
+
+		internal delegate void Answer(Form dialog);
+
+		/// <summary>
+		/// Answers the next dialog of a type once it is shown.
+		/// </summary>
+		internal class Answerer
+		{
+			private Type type;
+			private Answer answer;
+			private Timer timer = new Timer();
+
+			public Answerer(Type type, Answer answer)
+			{
+				this.type = type;
+				this.answer = answer;
+				timer.Interval = 50;
+				timer.Tick += new EventHandler(tick);
+				timer.Start();
+			}
+
+			private void tick(object sender, EventArgs e)
+			{
+				foreach (Form form in Application.OpenForms)
+				{
+					if (form.GetType() == type && form.Visible)
+					{
+						timer.Stop();
+						answer(form);
+						return;
+					}
+				}
+			}
+		}
+
+		internal static void Set(Form dialog, string control, object value)
+		{
+			object c = Field(dialog, control);
+			if (c is CheckBox)
+				((CheckBox)c).Checked = (bool)value;
+			else if (c is RadioButton)
+				((RadioButton)c).Checked = (bool)value;
+			else
+				((Control)c).Text = (string)value;
+		}
+
+		internal static string NewFolder()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "profit-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			return folder;
+		}
+
+		internal const string AppSource = "class App {\n static void Main() {\n  int s = 0;\n  for (int i = 0; i < 5; i++)\n   s += Lib.Twice(i);\n  if (s > 100) s = 0;\n  System.Console.WriteLine(\"sum \" + s);\n }\n}\nclass Lib {\n public static int Twice(int x) { return 2 * x; }\n}\n";
+
+		/// <summary>
+		/// A stored solution of one console project with one file, opened as from File > Open.
+		/// </summary>
+		internal static Solution OpenDemo()
+		{
+			Window.ToString();
+			string folder = NewFolder();
+			File.WriteAllText(folder + "/App.cs", AppSource);
+			Solution solution = new Solution("Demo");
+			solution.RootPath = folder;
+			SolutionManager.CreateNewSolution(solution, true);
+			solution.StartProject.AskForStartParameters = false;
+			SolutionManager.StoreSolution();
+			Configuration.ImportCountersStrategy = ImportCounters.None;
+			SolutionManager.OpenSolution(folder + "/Demo.csps");
+			Application.DoEvents();
+			return SolutionController.CurrentSolution;
+		}
+
+		internal static void OpenFile(Solution solution, string name)
+		{
+			SolutionExplorer explorer = (SolutionExplorer)Field(Window, "solutionExplorer");
+			TreeView tree = (TreeView)Field(explorer, "treeView");
+			foreach (TreeNode node in tree.Nodes[0].Nodes[0].Nodes)
+			{
+				if (node is FileNode && node.Text.StartsWith(name))
+					tree.SelectedNode = node;
+			}
+			Call(explorer, "treeView_DoubleClick");
+		}
+
+		internal static void Run()
+		{
+			Configuration.ResetCountersStrategy = ResetCounters.Never;
+			Activate("menuItemRun");
+			DateTime end = DateTime.Now.AddSeconds(60);
+			while ((Item("menuItemStop").Enabled || Output.IndexOf("has exited") < 0) && DateTime.Now < end)
+				Application.DoEvents();
+			Application.DoEvents();
+		}
+
+		[Fact]
+		public void StartWritesConsoleToOutputAndKeepsSolutionJobsOff()
+		{
+			SolutionManager.CloseCurrentSolution();
+			Assert.False(Item("menuItemRun").Enabled);
+			Assert.False(Item("menuItemSaveSolution").Enabled);
+			Type writer = typeof(Profiler).GetNestedType("OutputWriter", BindingFlags.NonPublic);
+			TextWriter output = (TextWriter)Activator.CreateInstance(writer, new object[] { Window });
+			output.WriteLine("hello from the console");
+			Assert.Contains("hello from the console\n", Output);
+
+			Activate("menuButtonHelp");
+			Assert.Contains("ProfIt_UserManual.lnk", Output);
+			new Answerer(typeof(AboutDialog), new Answer(closeWithOK));
+			Activate("menuItemAbout");
+		}
+
+		private static void closeWithOK(Form dialog)
+		{
+			dialog.DialogResult = DialogResult.OK;
+		}
+
+		private static string newSolutionFolder;
+
+		private static void answerNewSolution(Form dialog)
+		{
+			Set(dialog, "textBoxName", "Created");
+			Set(dialog, "textBoxFolder", newSolutionFolder);
+			Set(dialog, "checkBoxAddFiles", true);
+			dialog.DialogResult = DialogResult.OK;
+		}
+
+		[Fact]
+		public void NewSolutionSaveCloseAndOpenFromRecentList()
+		{
+			newSolutionFolder = NewFolder();
+			Directory.CreateDirectory(newSolutionFolder + "/Sub");
+			File.WriteAllText(newSolutionFolder + "/Sub/App.cs", AppSource);
+			new Answerer(typeof(NewSolutionDialog), new Answer(answerNewSolution));
+			Activate("menuItemNewSolution");
+			Solution solution = SolutionController.CurrentSolution;
+			Assert.Equal("Created", solution.Name);
+			Assert.NotNull(solution.FindFile(newSolutionFolder + "/Sub/App.cs"));
+			Assert.True(Item("menuItemSaveSolution").Enabled);
+
+			Activate("menuItemSaveSolution");
+			Assert.True(File.Exists(newSolutionFolder + "/Created.csps"));
+			Assert.False(Item("menuItemSaveSolution").Enabled);
+			Activate("menuItemCloseSolution");
+			Assert.Null(SolutionController.CurrentSolution);
+
+			MenuButtonItemCollection file = ((MenuBarItem)Field(Window, "menuItemFile")).MenuItems;
+			Assert.StartsWith("&1: ", file[file.Count - 2].Text);
+			file[file.Count - 2].PerformActivate();
+			Assert.Equal("Created", SolutionController.CurrentSolution.Name);
+			Assert.NotNull(SolutionController.CurrentSolution.FindFile(newSolutionFolder + "/Sub/App.cs"));
+		}
+	}
+}
