@@ -9,7 +9,7 @@ using at.quaralio.cyveto.ProfIt.Runtime;
 
 namespace at.quaralio.cyveto.ProfIt.Tests
 {
-	public class ModelTest
+	public class ModelTest : SolutionController
 	{
 		internal static Solution MakeSolution(string name)
 		{
@@ -88,6 +88,7 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 		public void ChangedReachesHandlersUnderTheJoinedNames()
 		{
 			seen = new ArrayList();
+			currentSolution = MakeSolution("Changed");
 			SolutionController.ChangedHandler handler = new SolutionController.ChangedHandler(record);
 			SolutionController.Changed += handler;
 			try
@@ -100,6 +101,7 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 			finally
 			{
 				SolutionController.Changed -= handler;
+				currentSolution = null;
 			}
 			Assert.Equal(new object[] {
 				at.quaralio.cyveto.ProfIt.Components.Action.SolutionOpened,

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using TD.SandBar;
@@ -22,21 +23,47 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 	{
 		private static Profiler profiler;
 
+		private static ManualResetEvent ready = new ManualResetEvent(false);
+
+		/// <summary>
+		/// The window, created and run on a thread of its own, as Main runs it.
+		/// </summary>
 		internal static Profiler Window
 		{
 			get
 			{
 				if (profiler == null)
 				{
-					SystemInfo.ExeDirectory = FileUtility.GetPath(typeof(CounterArray).Assembly.Location);
-					typeof(Profiler).GetField("splashScreen", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new SplashScreen());
-					typeof(Profiler).GetField("startTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, DateTime.MinValue);
-					profiler = (Profiler)Activator.CreateInstance(typeof(Profiler), true);
-					profiler.Show();
-					Application.DoEvents();
+					Thread thread = new Thread(new ThreadStart(runWindow));
+					thread.IsBackground = true;
+					thread.SetApartmentState(ApartmentState.STA);
+					thread.Start();
+					ready.WaitOne();
 				}
 				return profiler;
 			}
+		}
+
+		private static void runWindow()
+		{
+			SystemInfo.ExeDirectory = FileUtility.GetPath(typeof(CounterArray).Assembly.Location);
+			typeof(Profiler).GetField("splashScreen", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new SplashScreen());
+			typeof(Profiler).GetField("startTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, DateTime.MinValue);
+			profiler = (Profiler)Activator.CreateInstance(typeof(Profiler), true);
+			Console.SetOut((TextWriter)Activator.CreateInstance(typeof(Profiler).GetNestedType("OutputWriter", BindingFlags.NonPublic), new object[] { profiler }));
+			profiler.Handle.ToString();
+			ready.Set();
+			Application.Run(profiler);
+		}
+
+		internal delegate void Step();
+
+		/// <summary>
+		/// Runs a test's steps on the window's thread.
+		/// </summary>
+		internal static void OnWindow(Step step)
+		{
+			Window.Invoke(step);
 		}
 
 		internal static object Field(object o, string name)
@@ -74,7 +101,7 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 		{
 			private Type type;
 			private Answer answer;
-			private Timer timer = new Timer();
+			private System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
 
 			public Answerer(Type type, Answer answer)
 			{
@@ -124,7 +151,7 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 		/// </summary>
 		internal static Solution OpenDemo()
 		{
-			Window.ToString();
+			Unchanged();
 			string folder = NewFolder();
 			File.WriteAllText(folder + "/App.cs", AppSource);
 			Solution solution = new Solution("Demo");
@@ -136,6 +163,15 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 			SolutionManager.OpenSolution(folder + "/Demo.csps");
 			Application.DoEvents();
 			return SolutionController.CurrentSolution;
+		}
+
+		/// <summary>
+		/// Leaves the current solution as stored, so that closing it asks nothing.
+		/// </summary>
+		internal static void Unchanged()
+		{
+			if (SolutionController.CurrentSolution != null)
+				SolutionController.CurrentSolution.Changed = false;
 		}
 
 		internal static void OpenFile(Solution solution, string name)
@@ -156,19 +192,26 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 			Activate("menuItemRun");
 			DateTime end = DateTime.Now.AddSeconds(60);
 			while ((Item("menuItemStop").Enabled || Output.IndexOf("has exited") < 0) && DateTime.Now < end)
+			{
 				Application.DoEvents();
+				Thread.Sleep(10);
+			}
 			Application.DoEvents();
 		}
 
 		[Fact]
 		public void StartWritesConsoleToOutputAndKeepsSolutionJobsOff()
 		{
+			OnWindow(new Step(startWritesConsoleToOutputAndKeepsSolutionJobsOff));
+		}
+
+		private void startWritesConsoleToOutputAndKeepsSolutionJobsOff()
+		{
+			Unchanged();
 			SolutionManager.CloseCurrentSolution();
 			Assert.False(Item("menuItemRun").Enabled);
 			Assert.False(Item("menuItemSaveSolution").Enabled);
-			Type writer = typeof(Profiler).GetNestedType("OutputWriter", BindingFlags.NonPublic);
-			TextWriter output = (TextWriter)Activator.CreateInstance(writer, new object[] { Window });
-			output.WriteLine("hello from the console");
+			Console.WriteLine("hello from the console");
 			Assert.Contains("hello from the console\n", Output);
 
 			Activate("menuButtonHelp");
@@ -195,9 +238,15 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 		[Fact]
 		public void NewSolutionSaveCloseAndOpenFromRecentList()
 		{
+			OnWindow(new Step(newSolutionSaveCloseAndOpenFromRecentList));
+		}
+
+		private void newSolutionSaveCloseAndOpenFromRecentList()
+		{
 			newSolutionFolder = NewFolder();
 			Directory.CreateDirectory(newSolutionFolder + "/Sub");
 			File.WriteAllText(newSolutionFolder + "/Sub/App.cs", AppSource);
+			Unchanged();
 			new Answerer(typeof(NewSolutionDialog), new Answer(answerNewSolution));
 			Activate("menuItemNewSolution");
 			Solution solution = SolutionController.CurrentSolution;
@@ -212,8 +261,10 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 			Assert.Null(SolutionController.CurrentSolution);
 
 			MenuButtonItemCollection file = ((MenuBarItem)Field(Window, "menuItemFile")).MenuItems;
-			Assert.StartsWith("&1: ", file[file.Count - 2].Text);
-			file[file.Count - 2].PerformActivate();
+			MenuButtonItem recent = file[file.Count - 1 - Configuration.LastSolutions.Count];
+			Assert.StartsWith("&1: ", recent.Text);
+			Assert.EndsWith("/Created.csps", recent.Text);
+			recent.PerformActivate();
 			Assert.Equal("Created", SolutionController.CurrentSolution.Name);
 			Assert.NotNull(SolutionController.CurrentSolution.FindFile(newSolutionFolder + "/Sub/App.cs"));
 		}

@@ -1334,7 +1334,15 @@ namespace at.quaralio.cyveto.ProfIt
 			at.quaralio.cyveto.ProfIt.Dialogs.DialogProvider.ShowAddProjectDialog();
 		}
 		
+		private delegate void OutputHandler(string text, bool newLine);
+
 		private void writeOutput(string text, bool newLine) {
+			// Output of the profiled program arrives on the starter's thread; the box is written
+			// on the window's own thread.
+			if(InvokeRequired) {
+				BeginInvoke(new OutputHandler(writeOutput), new object[] { text, newLine });
+				return;
+			}
 			richTextBoxOutput.Text += text;
 			if(newLine) {
 				richTextBoxOutput.Text += "\n";

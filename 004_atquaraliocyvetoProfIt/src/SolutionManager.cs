@@ -27,6 +27,10 @@ namespace at.quaralio.cyveto.ProfIt
     /// </summary>
     public static void CreateNewSolution (Solution solution, bool addFiles)
     {
+      if (currentSolution != null)
+      {
+        CloseCurrentSolution();
+      }
       Project project = new Project(solution.Name, solution);
       project.SetRelativeDirectory("");
       project.OutputType = OutputType.ConsoleApplication;
