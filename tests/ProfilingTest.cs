@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Xunit;
 using at.quaralio.cyveto.ProfIt.Components;
 using at.quaralio.cyveto.ProfIt.Controls;
+using at.quaralio.cyveto.ProfIt.Dialogs;
 
 namespace at.quaralio.cyveto.ProfIt.Tests
 {
@@ -33,14 +34,14 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 		private void profileCurrentFileFillsTheListsAndTheExplorer()
 		{
 			Solution solution = ProgramTest.OpenDemo();
-			ProgramTest.OpenFile(solution, "App.cs");
+			ProgramTest.OpenFile("App.cs");
 			Assert.Equal("App.cs", textBox().Source.RelativePath);
 			Assert.True(ProgramTest.Item("menuItemParseFile").Enabled);
 			ProgramTest.Activate("menuItemParseFile");
-			Assert.Equal(6, list("counterListBox1").Items.Count);
-			Assert.Equal(2, list("methodListBox").Items.Count);
-			Assert.Equal(2, list("classListBox").Items.Count);
-			Assert.Contains("App.cs (6 blocks)", ProgramTest.Output + ((TreeView)ProgramTest.Field(ProgramTest.Field(ProgramTest.Window, "solutionExplorer"), "treeView")).Nodes[0].Nodes[0].Nodes[1].Text);
+			Assert.Equal(5, list("counterListBox1").Items.Count);
+			Assert.Equal(1, list("methodListBox").Items.Count);
+			Assert.Equal(1, list("classListBox").Items.Count);
+			Assert.Equal("App.cs (5 blocks)", ProgramTest.NodeOf("App.cs").Text);
 		}
 
 		[Fact]
@@ -64,6 +65,7 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 			ProfilingResult result = solution.GetLastProfilingResult();
 			Assert.Equal(5, result.MaximumCounter);
 			Assert.Equal(5, result.ExecutedBlocks);
+			((ComboBox)ProgramTest.Field(ProgramTest.Field(ProgramTest.Window, "counterListBox1"), "cbDisplayMode")).SelectedIndex = 1;
 			ListView blocks = list("counterListBox1");
 			blocks.Sort();
 			ArrayList counters = new ArrayList();
@@ -72,11 +74,80 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 			counters.Sort();
 			Assert.Equal(new object[] { "0", "1", "1", "1", "5", "5" }, counters.ToArray());
 
-			ProgramTest.Run();
+			Configuration.ResetCountersStrategy = ResetCounters.AskMe;
+			solution.StartProject.AskForStartParameters = true;
+			new ProgramTest.Answerer(typeof(ResetCountersDialog), new ProgramTest.Answer(keepCounters));
+			new ProgramTest.Answerer(typeof(StartParametersDialog), new ProgramTest.Answer(startWithParameters));
+			ProgramTest.RunAsIs();
 			Assert.Equal(10, solution.GetLastProfilingResult().MaximumCounter);
+			Assert.Equal("x y", solution.StartParameters);
+			Assert.Equal(ResetCounters.Never | ResetCounters.AskMe, Configuration.ResetCountersStrategy);
 
 			ProgramTest.Activate("menuItemResetCounters");
 			Assert.Equal(0, solution.GetLastProfilingResult().MaximumCounter);
+		}
+
+		private static void keepCounters(Form dialog)
+		{
+			ProgramTest.Set(dialog, "rbKeep", true);
+			dialog.DialogResult = DialogResult.OK;
+		}
+
+		private static void startWithParameters(Form dialog)
+		{
+			ProgramTest.Set(dialog, "textBoxParameters", "x y");
+			dialog.DialogResult = DialogResult.OK;
+		}
+
+		private const string sleeper = "class App {\n static void Main() {\n  System.Console.WriteLine(\"waiting\");\n  System.Threading.Thread.Sleep(60000);\n }\n}\n";
+
+		[Fact]
+		public void StopEndsTheRunningProgram()
+		{
+			ProgramTest.OnWindow(new ProgramTest.Step(stopEndsTheRunningProgram));
+		}
+
+		private void stopEndsTheRunningProgram()
+		{
+			ProgramTest.OpenDemo(sleeper);
+			Configuration.ResetCountersStrategy = ResetCounters.Never;
+			ProgramTest.Activate("menuItemRun");
+			Assert.True(ProgramTest.Item("menuItemStop").Enabled);
+			Assert.False(ProgramTest.Item("menuItemRun").Enabled);
+			DateTime end = DateTime.Now.AddSeconds(30);
+			while (ProgramTest.Output.IndexOf("waiting") < 0 && DateTime.Now < end)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(10);
+			}
+			ProgramTest.Activate("menuItemStop");
+			while (ProgramTest.Output.IndexOf("has exited") < 0 && DateTime.Now < end)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(10);
+			}
+			Assert.Contains("has exited", ProgramTest.Output);
+			Assert.True(ProgramTest.Item("menuItemRun").Enabled);
+		}
+
+		[Fact]
+		public void OpenImportsTheCountersOfTheLastRun()
+		{
+			ProgramTest.OnWindow(new ProgramTest.Step(openImportsTheCountersOfTheLastRun));
+		}
+
+		private void openImportsTheCountersOfTheLastRun()
+		{
+			Solution solution = ProgramTest.OpenDemo();
+			ProgramTest.Run();
+			string path = solution.RootPath + "/Demo.csps";
+			ProgramTest.Unchanged();
+			SolutionManager.CloseCurrentSolution();
+			Configuration.ImportCountersStrategy = ImportCounters.AskMe;
+			new ProgramTest.Answerer(typeof(ImportCountersDialog), new ProgramTest.Answer(ProgramTest.CloseWithOK));
+			SolutionManager.OpenSolution(path);
+			Assert.Equal(5, SolutionController.CurrentSolution.GetLastProfilingResult().MaximumCounter);
+			Assert.Equal(ImportCounters.AskMe, Configuration.ImportCountersStrategy);
 		}
 	}
 }

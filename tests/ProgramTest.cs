@@ -68,12 +68,23 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 
 		internal static object Field(object o, string name)
 		{
-			return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.FlattenHierarchy).GetValue(o);
+			Type type = o.GetType();
+			while (type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance) == null)
+				type = type.BaseType;
+			return type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 		}
 
 		internal static void Call(object o, string method)
 		{
-			o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, EventArgs.Empty });
+			Call(o, method, null, EventArgs.Empty);
+		}
+
+		internal static void Call(object o, string method, object sender, object args)
+		{
+			Type type = o.GetType();
+			while (type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance) == null)
+				type = type.BaseType;
+			type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { sender, args });
 		}
 
 		internal static MenuButtonItem Item(string name)
@@ -144,16 +155,23 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 			return folder;
 		}
 
-		internal const string AppSource = "class App {\n static void Main() {\n  int s = 0;\n  for (int i = 0; i < 5; i++)\n   s += Lib.Twice(i);\n  if (s > 100) s = 0;\n  System.Console.WriteLine(\"sum \" + s);\n }\n}\nclass Lib {\n public static int Twice(int x) { return 2 * x; }\n}\n";
+		internal const string AppSource = "class App {\n static void Main() {\n  int s = 0;\n  for (int i = 0; i < 5; i++)\n   s += Lib.Twice(i);\n  if (s > 100) s = 0;\n  System.Console.WriteLine(\"sum \" + s);\n }\n}\n";
+		internal const string LibSource = "class Lib {\n public static int Twice(int x) { return 2 * x; }\n}\n";
 
 		/// <summary>
-		/// A stored solution of one console project with one file, opened as from File > Open.
+		/// A stored solution of one console project with two files, opened as from File > Open.
 		/// </summary>
 		internal static Solution OpenDemo()
 		{
+			return OpenDemo(AppSource);
+		}
+
+		internal static Solution OpenDemo(string appSource)
+		{
 			Unchanged();
 			string folder = NewFolder();
-			File.WriteAllText(folder + "/App.cs", AppSource);
+			File.WriteAllText(folder + "/App.cs", appSource);
+			File.WriteAllText(folder + "/Lib.cs", LibSource);
 			Solution solution = new Solution("Demo");
 			solution.RootPath = folder;
 			SolutionManager.CreateNewSolution(solution, true);
@@ -174,21 +192,32 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 				SolutionController.CurrentSolution.Changed = false;
 		}
 
-		internal static void OpenFile(Solution solution, string name)
+		internal static FileNode NodeOf(string name)
 		{
-			SolutionExplorer explorer = (SolutionExplorer)Field(Window, "solutionExplorer");
-			TreeView tree = (TreeView)Field(explorer, "treeView");
+			TreeView tree = (TreeView)Field(Field(Window, "solutionExplorer"), "treeView");
 			foreach (TreeNode node in tree.Nodes[0].Nodes[0].Nodes)
 			{
 				if (node is FileNode && node.Text.StartsWith(name))
-					tree.SelectedNode = node;
+					return (FileNode)node;
 			}
+			return null;
+		}
+
+		internal static void OpenFile(string name)
+		{
+			object explorer = Field(Window, "solutionExplorer");
+			((TreeView)Field(explorer, "treeView")).SelectedNode = NodeOf(name);
 			Call(explorer, "treeView_DoubleClick");
 		}
 
 		internal static void Run()
 		{
 			Configuration.ResetCountersStrategy = ResetCounters.Never;
+			RunAsIs();
+		}
+
+		internal static void RunAsIs()
+		{
 			Activate("menuItemRun");
 			DateTime end = DateTime.Now.AddSeconds(60);
 			while ((Item("menuItemStop").Enabled || Output.IndexOf("has exited") < 0) && DateTime.Now < end)
@@ -216,11 +245,11 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 
 			Activate("menuButtonHelp");
 			Assert.Contains("ProfIt_UserManual.lnk", Output);
-			new Answerer(typeof(AboutDialog), new Answer(closeWithOK));
+			new Answerer(typeof(AboutDialog), new Answer(CloseWithOK));
 			Activate("menuItemAbout");
 		}
 
-		private static void closeWithOK(Form dialog)
+		internal static void CloseWithOK(Form dialog)
 		{
 			dialog.DialogResult = DialogResult.OK;
 		}

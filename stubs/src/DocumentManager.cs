@@ -85,7 +85,7 @@ namespace DocumentManager
 				page.Controls.Add(document.Control);
 			tabs.TabPages.Add(page);
 			FocusedDocument = document;
-			PerformLayout();
+			arrange();
 		}
 
 		public void RemoveDocument(Document document)
@@ -96,7 +96,7 @@ namespace DocumentManager
 			tabs.TabPages.RemoveAt(index);
 			document.Control.Dispose();
 			setFocused(documents.Count == 0 ? null : (Document)documents[Math.Min(index, documents.Count - 1)]);
-			PerformLayout();
+			arrange();
 		}
 
 		public SplitAlignment WindowAlignment
@@ -112,14 +112,19 @@ namespace DocumentManager
 					document.Control.Dock = DockStyle.None;
 					Controls.Add(document.Control);
 				}
-				PerformLayout();
+				arrange();
 			}
 		}
 
-		protected override void OnLayout(LayoutEventArgs e)
+		protected override void OnResize(EventArgs e)
 		{
-			base.OnLayout(e);
-			if (!tiled || documents.Count == 0)
+			base.OnResize(e);
+			arrange();
+		}
+
+		private void arrange()
+		{
+			if (!tiled)
 				return;
 			for (int i = 0; i < documents.Count; i++)
 			{

@@ -1,0 +1,171 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+using at.quaralio.cyveto.ProfIt.Components;
+using at.quaralio.cyveto.ProfIt.Dialogs;
+
+namespace at.quaralio.cyveto.ProfIt.Tests
+{
+	/// <summary>
+	/// Frequency ranges, the global settings and the project properties, and the rules they
+	/// rest on.
+	/// </summary>
+	public class SettingsTest
+	{
+		[Fact]
+		public void FrequencyRangesSwitchIsKeptAcrossARestart()
+		{
+			ProgramTest.OnWindow(new ProgramTest.Step(frequencyRangesSwitchIsKeptAcrossARestart));
+		}
+
+		private void frequencyRangesSwitchIsKeptAcrossARestart()
+		{
+			bool active = Configuration.ColorRangesActive;
+			ProgramTest.Activate("menuButtonActivateRangedColors");
+			Configuration.Load();
+			Assert.Equal(!active, Configuration.ColorRangesActive);
+			Assert.Equal(!active, ProgramTest.Item("menuButtonActivateRangedColors").Checked);
+			ProgramTest.Activate("menuButtonActivateRangedColors");
+			Assert.Equal(active, Configuration.ColorRangesActive);
+		}
+
+		private static int from;
+		private static int to;
+
+		private static void answerRange(Form dialog)
+		{
+			((NumericUpDown)ProgramTest.Field(dialog, "numericFrom")).Value = from;
+			((NumericUpDown)ProgramTest.Field(dialog, "numericTo")).Value = to;
+			dialog.DialogResult = DialogResult.OK;
+			ProgramTest.Call(dialog, "buttonOK_Click");
+		}
+
+		private static void answerSettings(Form dialog)
+		{
+			ListBox ranges = (ListBox)ProgramTest.Field(dialog, "lbRangedColors");
+			ranges.SelectedIndex = 2;
+			ProgramTest.Call(dialog, "buttonRemoveRangedColor_Click");
+			from = 10;
+			to = 99;
+			new ProgramTest.Answerer(typeof(EditFrequencyRangesDialog), new ProgramTest.Answer(answerRange));
+			ProgramTest.Call(dialog, "buttonAddRangedColor_Click");
+			ranges.SelectedIndex = 1;
+			from = 1;
+			to = 5;
+			new ProgramTest.Answerer(typeof(EditFrequencyRangesDialog), new ProgramTest.Answer(answerRange));
+			ProgramTest.Call(dialog, "buttonEditRangedColor_Click");
+			ProgramTest.Set(dialog, "rbImportAlways", true);
+			ProgramTest.Call(dialog, "buttonOK_Click");
+			dialog.DialogResult = DialogResult.OK;
+		}
+
+		[Fact]
+		public void GlobalSettingsAddEditAndRemoveRangesAndAreKept()
+		{
+			ProgramTest.OnWindow(new ProgramTest.Step(globalSettingsAddEditAndRemoveRangesAndAreKept));
+		}
+
+		private void globalSettingsAddEditAndRemoveRangesAndAreKept()
+		{
+			RangeCollection old = Configuration.ColorRanges;
+			new ProgramTest.Answerer(typeof(ProfilerSettingsDialog), new ProgramTest.Answer(answerSettings));
+			ProgramTest.Activate("menuButtonProfilerSettings");
+			Configuration.Load();
+			Assert.Equal(ImportCounters.All, Configuration.ImportCountersStrategy);
+			Assert.Equal("0 - 0|1 - 5|10 - 99", Configuration.ColorRanges[0] + "|" + Configuration.ColorRanges[1] + "|" + Configuration.ColorRanges[2]);
+			Configuration.ColorRanges = old;
+		}
+
+		private static void answerProperties(Form dialog)
+		{
+			ProgramTest.Set(dialog, "textBoxParameters", "-v");
+			ProgramTest.Set(dialog, "checkBoxAskForParameters", false);
+			ProgramTest.Set(dialog, "rbResetAlways", true);
+			dialog.DialogResult = DialogResult.OK;
+		}
+
+		[Fact]
+		public void ProjectPropertiesSetStartParametersAndResetStrategy()
+		{
+			ProgramTest.OnWindow(new ProgramTest.Step(projectPropertiesSetStartParametersAndResetStrategy));
+		}
+
+		private void projectPropertiesSetStartParametersAndResetStrategy()
+		{
+			Solution solution = ProgramTest.OpenDemo();
+			solution.StartProject.AskForStartParameters = true;
+			new ProgramTest.Answerer(typeof(ProjectPropertiesDialog), new ProgramTest.Answer(answerProperties));
+			ProgramTest.Activate("menuItemProjectProperties");
+			Assert.Equal("-v", solution.StartParameters);
+			Assert.False(solution.AskForStartParameters);
+			Assert.Equal(ResetCounters.Always, Configuration.ResetCountersStrategy);
+			Assert.True(solution.Changed);
+		}
+
+		[Fact]
+		public void FrequencyRangeDialogRefusesEmptyAndOverlappingRanges()
+		{
+			RangeCollection others = new RangeCollection();
+			ColoredFont font = new ColoredFont(new System.Drawing.Font("Courier New", 10), System.Drawing.Color.Black, System.Drawing.Color.White);
+			others.AddRange(new Range(10, 20, font));
+			others.AddRange(new Range(0, 0, font));
+			EditFrequencyRangesDialog dialog = new EditFrequencyRangesDialog(others);
+			Label error = (Label)ProgramTest.Field(dialog, "labelError");
+			foreach (int[] range in new int[][] { new int[] { 5, 10 }, new int[] { 20, 30 }, new int[] { 0, 3 }, new int[] { 8, 7 } })
+			{
+				dialog.Range = new Range(range[0], range[1], font);
+				dialog.DialogResult = DialogResult.OK;
+				ProgramTest.Call(dialog, "buttonOK_Click");
+				Assert.Equal(DialogResult.None, dialog.DialogResult);
+			}
+			dialog.Range = new Range(1, 9, font);
+			dialog.DialogResult = DialogResult.OK;
+			ProgramTest.Call(dialog, "buttonOK_Click");
+			Assert.Equal(DialogResult.OK, dialog.DialogResult);
+			Assert.Equal("", error.Text);
+		}
+
+		[Fact]
+		public void RangesStayOrderedAndFindTheirCounters()
+		{
+			ColoredFont font = new ColoredFont(new System.Drawing.Font("Courier New", 10), System.Drawing.Color.Black, System.Drawing.Color.White);
+			RangeCollection ranges = new RangeCollection();
+			ranges.AddRange(new Range(10, 40, font));
+			ranges.AddRange(new Range(0, 9, font));
+			ranges.AddRange(new Range(41, 100, font));
+			Assert.Equal(0, ranges[0].From);
+			Assert.Equal(41, ranges[2].From);
+			Assert.Null(ranges[3]);
+			Assert.Same(ranges[2], ranges.GetRange(50));
+			Assert.Null(ranges.GetRange(101));
+		}
+
+		[Fact]
+		public void RecentSolutionsPutTheLastFirstAndKeepFour()
+		{
+			foreach (string path in new string[] { "a", "b", "c", "d", "e", "b" })
+				Configuration.AddSolution(path);
+			Assert.Equal(new object[] { "b", "e", "d", "c" }, Configuration.LastSolutions.ToArray());
+			Assert.Equal("&2: C:\\Do...ects\\Sol.csps", FileUtility.ConvertPathToMenuItem("C:\\Dokumente\\Visual Studio Projects\\Sol.csps", 2, 21, 5));
+		}
+
+		[Fact]
+		public void StoredSolutionIsReadRelativeToItsNewFolder()
+		{
+			ProgramTest.OnWindow(new ProgramTest.Step(storedSolutionIsReadRelativeToItsNewFolder));
+		}
+
+		private void storedSolutionIsReadRelativeToItsNewFolder()
+		{
+			Solution solution = ProgramTest.OpenDemo();
+			string moved = ProgramTest.NewFolder();
+			File.Copy(solution.RootPath + "/Demo.csps", moved + "/Demo.csps");
+			Solution read = SolutionManager.ReadSolution(moved + "/Demo.csps");
+			Assert.Equal(moved, read.RootPath);
+			Assert.NotNull(read.FindFile(moved + "/App.cs"));
+			Assert.False(read.StartProject.AskForStartParameters);
+			Assert.Null(SolutionManager.ReadSolution(moved + "/Missing.csps"));
+		}
+	}
+}
