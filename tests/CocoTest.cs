@@ -58,6 +58,7 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 				Assert.StartsWith(starts[i], view.Substring(block.Start.Abs2));
 				Assert.Equal(statements[i], block.Statements);
 			}
+			Assert.Equal(')', view[((IBlock)cc.blocks[3]).End.Abs2]);
 			Assert.Same(cc.blocks[10], cc.GetBlock(new Position(view.IndexOf("s = 0; }") + 2, 0, 0)));
 
 			Assert.Equal(2, cc.ClassCounters.Count);

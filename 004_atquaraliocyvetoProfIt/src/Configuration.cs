@@ -15,7 +15,7 @@ namespace at.quaralio.cyveto.ProfIt
 		[Serializable]
 		private class Settings
 		{
-			public ColoredFont BlockFont = new ColoredFont(new Font("Courier New", 10), Color.White, Color.Blue);
+			public ColoredFont BlockFont = new ColoredFont(new Font("Courier New", 10, FontStyle.Bold), Color.Blue, Color.LightBlue);
 			public RangeCollection ColorRanges = new RangeCollection();
 			public bool ColorRangesActive = true;
 			public ImportCounters ImportCountersStrategy = ImportCounters.AskMe;
@@ -26,9 +26,9 @@ namespace at.quaralio.cyveto.ProfIt
 			public Settings()
 			{
 				Font font = new Font("Courier New", 10);
-				ColorRanges.AddRange(new Range(0, 0, new ColoredFont(font, Color.Black, Color.LightCoral)));
-				ColorRanges.AddRange(new Range(1, 9, new ColoredFont(font, Color.Black, Color.Khaki)));
-				ColorRanges.AddRange(new Range(10, int.MaxValue, new ColoredFont(font, Color.Black, Color.LightGreen)));
+				ColorRanges.AddRange(new Range(0, 0, new ColoredFont(font, Color.Red, Color.MistyRose)));
+				ColorRanges.AddRange(new Range(1, 9, new ColoredFont(font, Color.DarkOrange, Color.LightYellow)));
+				ColorRanges.AddRange(new Range(10, int.MaxValue, new ColoredFont(font, Color.Green, Color.Honeydew)));
 			}
 		}
 

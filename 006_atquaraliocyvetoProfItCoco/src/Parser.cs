@@ -179,51 +179,56 @@ namespace at.quaralio.cyveto.ProfIt.Coco
 				}
 				current.Statements++;
 				current.End = s.Span.End - 1;
-				if (holdsBlock(s, method))
+				int nested = holdsBlock(s, method);
+				if (nested >= 0)
+				{
+					// the run ends before the first block the statement holds, which has a run of its own
+					current.End = nested - 1;
+					while (current.End > current.Start && Char.IsWhiteSpace(text[current.End]))
+						current.End--;
 					current = null;
+				}
 			}
 		}
 
 		/// <summary>
-		/// Splits the blocks a statement holds into their own runs.
+		/// Splits the blocks a statement holds into their own runs, and returns where the first
+		/// of them starts, or -1 if it holds none.
 		/// </summary>
-		private bool holdsBlock(StatementSyntax s, Span method)
+		private int holdsBlock(StatementSyntax s, Span method)
 		{
+			BlockSyntax block = null;
 			if (s is BlockSyntax)
-				statements((BlockSyntax)s, method);
-			else if (s is IfStatementSyntax)
-			{
-				IfStatementSyntax i = (IfStatementSyntax)s;
-				embedded(i.Statement, method);
-				if (i.Else != null)
-					embedded(i.Else.Statement, method);
-			}
-			else if (s is WhileStatementSyntax)
-				embedded(((WhileStatementSyntax)s).Statement, method);
-			else if (s is DoStatementSyntax)
-				embedded(((DoStatementSyntax)s).Statement, method);
-			else if (s is ForStatementSyntax)
-				embedded(((ForStatementSyntax)s).Statement, method);
-			else if (s is CommonForEachStatementSyntax)
-				embedded(((CommonForEachStatementSyntax)s).Statement, method);
-			else if (s is UsingStatementSyntax)
-				embedded(((UsingStatementSyntax)s).Statement, method);
-			else if (s is LockStatementSyntax)
-				embedded(((LockStatementSyntax)s).Statement, method);
-			else if (s is FixedStatementSyntax)
-				embedded(((FixedStatementSyntax)s).Statement, method);
+				block = (BlockSyntax)s;
 			else if (s is CheckedStatementSyntax)
-				statements(((CheckedStatementSyntax)s).Block, method);
+				block = ((CheckedStatementSyntax)s).Block;
 			else if (s is UnsafeStatementSyntax)
-				statements(((UnsafeStatementSyntax)s).Block, method);
-			else if (s is LabeledStatementSyntax)
-				return holdsBlock(((LabeledStatementSyntax)s).Statement, method);
-			else if (s is SwitchStatementSyntax)
+				block = ((UnsafeStatementSyntax)s).Block;
+			else if (s is LocalFunctionStatementSyntax)
+				block = ((LocalFunctionStatementSyntax)s).Body;
+			if (block != null)
 			{
-				foreach (SwitchSectionSyntax section in ((SwitchStatementSyntax)s).Sections)
-					run(list(section.Statements), section.Span.End, method);
+				statements(block, method);
+				return block.SpanStart;
 			}
-			else if (s is TryStatementSyntax)
+			StatementSyntax first = embeddedStatement(s);
+			if (first != null)
+			{
+				embedded(first, method);
+				if (s is IfStatementSyntax && ((IfStatementSyntax)s).Else != null)
+					embedded(((IfStatementSyntax)s).Else.Statement, method);
+				return first.SpanStart;
+			}
+			if (s is LabeledStatementSyntax)
+				return holdsBlock(((LabeledStatementSyntax)s).Statement, method);
+			if (s is SwitchStatementSyntax)
+			{
+				SwitchStatementSyntax sw = (SwitchStatementSyntax)s;
+				foreach (SwitchSectionSyntax section in sw.Sections)
+					run(list(section.Statements), section.Span.End, method);
+				return sw.OpenBraceToken.Span.End;
+			}
+			if (s is TryStatementSyntax)
 			{
 				TryStatementSyntax t = (TryStatementSyntax)s;
 				statements(t.Block, method);
@@ -231,12 +236,33 @@ namespace at.quaralio.cyveto.ProfIt.Coco
 					statements(c.Block, method);
 				if (t.Finally != null)
 					statements(t.Finally.Block, method);
+				return t.Block.SpanStart;
 			}
-			else if (s is LocalFunctionStatementSyntax && ((LocalFunctionStatementSyntax)s).Body != null)
-				statements(((LocalFunctionStatementSyntax)s).Body, method);
-			else
-				return false;
-			return true;
+			return -1;
+		}
+
+		/// <summary>
+		/// The statement an if, loop, using, lock or fixed statement embeds, or null.
+		/// </summary>
+		private static StatementSyntax embeddedStatement(StatementSyntax s)
+		{
+			if (s is IfStatementSyntax)
+				return ((IfStatementSyntax)s).Statement;
+			if (s is WhileStatementSyntax)
+				return ((WhileStatementSyntax)s).Statement;
+			if (s is DoStatementSyntax)
+				return ((DoStatementSyntax)s).Statement;
+			if (s is ForStatementSyntax)
+				return ((ForStatementSyntax)s).Statement;
+			if (s is CommonForEachStatementSyntax)
+				return ((CommonForEachStatementSyntax)s).Statement;
+			if (s is UsingStatementSyntax)
+				return ((UsingStatementSyntax)s).Statement;
+			if (s is LockStatementSyntax)
+				return ((LockStatementSyntax)s).Statement;
+			if (s is FixedStatementSyntax)
+				return ((FixedStatementSyntax)s).Statement;
+			return null;
 		}
 
 		/// <summary>

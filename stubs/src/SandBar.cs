@@ -25,7 +25,37 @@ namespace TD.SandBar
 		public ToolBarContainer BottomContainer;
 		public ToolBarContainer LeftContainer;
 		public ToolBarContainer RightContainer;
-		public Form OwnerForm;
+		private Form ownerForm;
+
+		/// <summary>
+		/// The form whose keys are looked up among the shortcuts of the menu bars.
+		/// </summary>
+		public Form OwnerForm
+		{
+			get { return ownerForm; }
+			set
+			{
+				ownerForm = value;
+				ownerForm.KeyPreview = true;
+				ownerForm.KeyDown += new KeyEventHandler(ownerForm_KeyDown);
+			}
+		}
+
+		private void ownerForm_KeyDown(object sender, KeyEventArgs e)
+		{
+			foreach (ToolBarContainer container in new ToolBarContainer[] { TopContainer, BottomContainer, LeftContainer, RightContainer })
+				foreach (Control bar in container.Controls)
+					if (bar is MenuBar)
+						foreach (object menu in ((MenuBar)bar).Buttons)
+							if (menu is MenuBarItem)
+								foreach (MenuButtonItem item in ((MenuBarItem)menu).MenuItems)
+									if (item.Shortcut != Shortcut.None && (Keys)item.Shortcut == e.KeyData && item.Enabled)
+									{
+										item.PerformActivate();
+										e.Handled = true;
+										return;
+									}
+		}
 	}
 
 	/// <summary>
@@ -51,12 +81,18 @@ namespace TD.SandBar
 		private bool beginGroup;
 
 		internal abstract ToolStripItem Item { get; }
+		internal event EventHandler GroupChanged;
 
 		/// <summary>A separator comes before the item.</summary>
 		public bool BeginGroup
 		{
 			get { return beginGroup; }
-			set { beginGroup = value; }
+			set
+			{
+				beginGroup = value;
+				if (GroupChanged != null)
+					GroupChanged(this, EventArgs.Empty);
+			}
 		}
 
 		public int ImageIndex
@@ -90,6 +126,15 @@ namespace TD.SandBar
 		}
 
 		protected override void OnInsertComplete(int index, object value)
+		{
+			if (value is MenuButtonItem)
+				((MenuButtonItem)value).GroupChanged += new EventHandler(item_GroupChanged);
+			else
+				((ToolbarItemBase)value).GroupChanged += new EventHandler(item_GroupChanged);
+			show();
+		}
+
+		private void item_GroupChanged(object sender, EventArgs e)
 		{
 			show();
 		}
@@ -199,6 +244,7 @@ namespace TD.SandBar
 		private bool beginGroup;
 		public event ActivateEventHandler Activate;
 		internal event EventHandler Changed;
+		internal event EventHandler GroupChanged;
 
 		public MenuButtonItem()
 		{
@@ -237,7 +283,12 @@ namespace TD.SandBar
 		public bool BeginGroup
 		{
 			get { return beginGroup; }
-			set { beginGroup = value; }
+			set
+			{
+				beginGroup = value;
+				if (GroupChanged != null)
+					GroupChanged(this, EventArgs.Empty);
+			}
 		}
 
 		public int ImageIndex

@@ -53,7 +53,10 @@ namespace at.quaralio.cyveto.ProfIt.Controls
 					return;
 				}
 			}
-			AddDocument(new CSharpDocument(file, this));
+			CSharpDocument shown = new CSharpDocument(file, this);
+			AddDocument(shown);
+			// the colours take only once the source view is shown
+			shown.Update();
 		}
 
 		public void SelectBlock(AbstractListView sender, BlockChangedArgs args)
