@@ -127,10 +127,7 @@ namespace TD.SandBar
 
 		protected override void OnInsertComplete(int index, object value)
 		{
-			if (value is MenuButtonItem)
-				((MenuButtonItem)value).GroupChanged += new EventHandler(item_GroupChanged);
-			else
-				((ToolbarItemBase)value).GroupChanged += new EventHandler(item_GroupChanged);
+			((ToolbarItemBase)value).GroupChanged += new EventHandler(item_GroupChanged);
 			show();
 		}
 
@@ -147,13 +144,11 @@ namespace TD.SandBar
 		private void show()
 		{
 			shown.Clear();
-			foreach (object o in List)
+			foreach (ToolbarItemBase item in List)
 			{
-				ToolStripItem item = o is MenuButtonItem ? ((MenuButtonItem)o).Item : ((ToolbarItemBase)o).Item;
-				bool beginGroup = o is MenuButtonItem ? ((MenuButtonItem)o).BeginGroup : ((ToolbarItemBase)o).BeginGroup;
-				if (beginGroup && shown.Count > 0)
+				if (item.BeginGroup && shown.Count > 0)
 					shown.Add(new ToolStripSeparator());
-				shown.Add(item);
+				shown.Add(item.Item);
 			}
 		}
 	}
@@ -236,22 +231,20 @@ namespace TD.SandBar
 	/// <summary>
 	/// An entry of a menu; Activate is raised when it is clicked or its shortcut is pressed.
 	/// </summary>
-	public class MenuButtonItem : Component
+	public class MenuButtonItem : ToolbarItemBase
 	{
 		public delegate void ActivateEventHandler(object sender, EventArgs e);
 
 		private ToolStripMenuItem item = new ToolStripMenuItem();
-		private bool beginGroup;
 		public event ActivateEventHandler Activate;
 		internal event EventHandler Changed;
-		internal event EventHandler GroupChanged;
 
 		public MenuButtonItem()
 		{
 			item.Click += new EventHandler(item_Click);
 		}
 
-		internal ToolStripMenuItem Item
+		internal override ToolStripItem Item
 		{
 			get { return item; }
 		}
@@ -278,23 +271,6 @@ namespace TD.SandBar
 		{
 			get { return item.Enabled; }
 			set { item.Enabled = value; changed(); }
-		}
-
-		public bool BeginGroup
-		{
-			get { return beginGroup; }
-			set
-			{
-				beginGroup = value;
-				if (GroupChanged != null)
-					GroupChanged(this, EventArgs.Empty);
-			}
-		}
-
-		public int ImageIndex
-		{
-			get { return item.ImageIndex; }
-			set { item.ImageIndex = value; }
 		}
 
 		/// <summary>
