@@ -52,8 +52,20 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 			profiler = (Profiler)Activator.CreateInstance(typeof(Profiler), true);
 			Console.SetOut((TextWriter)Activator.CreateInstance(typeof(Profiler).GetNestedType("OutputWriter", BindingFlags.NonPublic), new object[] { profiler }));
 			profiler.Handle.ToString();
+			Application.ThreadException += new ThreadExceptionEventHandler(threadException);
 			ready.Set();
 			Application.Run(profiler);
+		}
+
+		private static Exception windowException;
+
+		/// <summary>
+		/// An exception in an event of the window fails the test that runs, instead of a dialog
+		/// that waits for a user.
+		/// </summary>
+		private static void threadException(object sender, ThreadExceptionEventArgs e)
+		{
+			windowException = e.Exception;
 		}
 
 		internal delegate void Step();
@@ -64,6 +76,10 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 		internal static void OnWindow(Step step)
 		{
 			Window.Invoke(step);
+			Exception e = windowException;
+			windowException = null;
+			if (e != null)
+				throw new InvalidOperationException("failed on the window's thread", e);
 		}
 
 		internal static object Field(object o, string name)

@@ -106,6 +106,11 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 		[Fact]
 		public void FrequencyRangeDialogRefusesEmptyAndOverlappingRanges()
 		{
+			ProgramTest.OnWindow(new ProgramTest.Step(frequencyRangeDialogRefusesEmptyAndOverlappingRanges));
+		}
+
+		private void frequencyRangeDialogRefusesEmptyAndOverlappingRanges()
+		{
 			RangeCollection others = new RangeCollection();
 			ColoredFont font = new ColoredFont(new System.Drawing.Font("Courier New", 10), System.Drawing.Color.Black, System.Drawing.Color.White);
 			others.AddRange(new Range(10, 20, font));
