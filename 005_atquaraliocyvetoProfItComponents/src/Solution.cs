@@ -92,7 +92,6 @@ namespace at.quaralio.cyveto.ProfIt.Components
 		public bool ExecuteInOwnWindow
 		{
 			get { return executeInOwnWindow; }
-			set { executeInOwnWindow = value; }
 		}
 
 		public string StartParameters

@@ -61,6 +61,7 @@ namespace at.quaralio.cyveto.ProfIt.Coco
 		private string text;
 		private SourceText source;
 		private int[] insertAt;
+		private int[] lineBreaksBefore; // per line, the "\r\n" breaks before it
 		private ArrayList inserts = new ArrayList(); // int[] { offset, 0 for "}" or 1 for "{" }
 		private ArrayList classes = new ArrayList();
 		private ArrayList methods = new ArrayList();
@@ -81,6 +82,12 @@ namespace at.quaralio.cyveto.ProfIt.Coco
 				}
 			}
 			parser.source = tree.GetText();
+			parser.lineBreaksBefore = new int[parser.source.Lines.Count];
+			for (int i = 1; i < parser.lineBreaksBefore.Length; i++)
+			{
+				TextLine line = parser.source.Lines[i - 1];
+				parser.lineBreaksBefore[i] = parser.lineBreaksBefore[i - 1] + (line.EndIncludingLineBreak - line.End == 2 ? 1 : 0);
+			}
 			parser.members(((CompilationUnitSyntax)tree.GetRoot()).Members, null);
 			return parser.build(fileName);
 		}
@@ -325,11 +332,8 @@ namespace at.quaralio.cyveto.ProfIt.Coco
 			int abs = offset;
 			for (int k = 0; k < insertAt.Length && insertAt[k] <= offset; k++)
 				abs++;
-			int abs2 = offset;
-			for (int i = text.IndexOf("\r\n"); i >= 0 && i < offset; i = text.IndexOf("\r\n", i + 2))
-				abs2--;
 			LinePosition p = source.Lines.GetLinePosition(Math.Min(offset, text.Length));
-			return new Position(abs, abs2, p.Line + 1, p.Character + 1);
+			return new Position(abs, offset - lineBreaksBefore[p.Line], p.Line + 1, p.Character + 1);
 		}
 	}
 }

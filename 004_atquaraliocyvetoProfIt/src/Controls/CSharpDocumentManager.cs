@@ -56,7 +56,7 @@ namespace at.quaralio.cyveto.ProfIt.Controls
 			CSharpDocument shown = new CSharpDocument(file, this);
 			AddDocument(shown);
 			// the colours take only once the source view is shown
-			shown.Update();
+			shown.TextBox.UpdateColorRanges();
 		}
 
 		public void SelectBlock(AbstractListView sender, BlockChangedArgs args)
