@@ -73,8 +73,11 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 			File.WriteAllText(solution.RootPath + "/Lib/Lib.cs",
 				"namespace Lib {\n public class Counter {\n  public static int Twice(int x) {\n   if (x > 100) return 0;\n   return 2 * x;\n  }\n }\n}\n");
 			File.WriteAllText(solution.RootPath + "/App/App.cs",
-				"class App {\n static void Main() {\n  int s = 0;\n  for (int i = 0; i < 5; i++) s += Lib.Counter.Twice(i);\n  System.Console.WriteLine(\"sum \" + s);\n }\n}\n");
+				"class App {\n static void Main() {\n  int s = 0;\n  for (int i = 0; i < 5; i++) s += Lib.Counter.Twice(i);\n  System.Console.WriteLine(\"sum \" + s + Kind.Circle);\n }\n}\n");
+			// a file without a class is compiled as written
+			File.WriteAllText(solution.RootPath + "/App/Kind.cs", "enum Kind { Square, Circle }\n");
 			app.AddFile(solution.RootPath + "/App/App.cs");
+			app.AddFile(solution.RootPath + "/App/Kind.cs");
 			lib.AddFile(solution.RootPath + "/Lib/Lib.cs");
 			currentSolution = solution;
 

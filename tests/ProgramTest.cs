@@ -274,10 +274,18 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 
 		private static void answerNewSolution(Form dialog)
 		{
+			// OK with no name and folder keeps the dialog open with its message
+			((Button)Field(dialog, "buttonOK")).PerformClick();
+			new Answerer(typeof(NewSolutionDialog), new Answer(answerNewSolutionFilled));
+		}
+
+		private static void answerNewSolutionFilled(Form dialog)
+		{
+			Assert.Equal("Please enter the name of the solution.", ((Label)Field(dialog, "labelError")).Text);
 			Set(dialog, "textBoxName", "Created");
 			Set(dialog, "textBoxFolder", newSolutionFolder);
 			Set(dialog, "checkBoxAddFiles", true);
-			dialog.DialogResult = DialogResult.OK;
+			((Button)Field(dialog, "buttonOK")).PerformClick();
 		}
 
 		[Fact]

@@ -37,8 +37,7 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 		{
 			((NumericUpDown)ProgramTest.Field(dialog, "numericFrom")).Value = from;
 			((NumericUpDown)ProgramTest.Field(dialog, "numericTo")).Value = to;
-			dialog.DialogResult = DialogResult.OK;
-			ProgramTest.Call(dialog, "buttonOK_Click");
+			((Button)ProgramTest.Field(dialog, "buttonOK")).PerformClick();
 		}
 
 		private static void answerSettings(Form dialog)
@@ -103,6 +102,27 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 			Assert.True(solution.Changed);
 		}
 
+		private static ColoredFont font = new ColoredFont(new System.Drawing.Font("Courier New", 10), System.Drawing.Color.Black, System.Drawing.Color.White);
+
+		private static void answerWrongRanges(Form dialog)
+		{
+			Button ok = (Button)ProgramTest.Field(dialog, "buttonOK");
+			foreach (int[] range in new int[][] { new int[] { 5, 10 }, new int[] { 20, 30 }, new int[] { 0, 3 }, new int[] { 8, 7 } })
+			{
+				((EditFrequencyRangesDialog)dialog).Range = new Range(range[0], range[1], font);
+				ok.PerformClick();
+				Assert.NotEqual("", ((Label)ProgramTest.Field(dialog, "labelError")).Text);
+			}
+			new ProgramTest.Answerer(typeof(EditFrequencyRangesDialog), new ProgramTest.Answer(answerFreeRange));
+		}
+
+		private static void answerFreeRange(Form dialog)
+		{
+			((EditFrequencyRangesDialog)dialog).Range = new Range(1, 9, font);
+			((Button)ProgramTest.Field(dialog, "buttonOK")).PerformClick();
+			Assert.Equal("", ((Label)ProgramTest.Field(dialog, "labelError")).Text);
+		}
+
 		[Fact]
 		public void FrequencyRangeDialogRefusesEmptyAndOverlappingRanges()
 		{
@@ -112,23 +132,12 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 		private void frequencyRangeDialogRefusesEmptyAndOverlappingRanges()
 		{
 			RangeCollection others = new RangeCollection();
-			ColoredFont font = new ColoredFont(new System.Drawing.Font("Courier New", 10), System.Drawing.Color.Black, System.Drawing.Color.White);
 			others.AddRange(new Range(10, 20, font));
 			others.AddRange(new Range(0, 0, font));
 			EditFrequencyRangesDialog dialog = new EditFrequencyRangesDialog(others);
-			Label error = (Label)ProgramTest.Field(dialog, "labelError");
-			foreach (int[] range in new int[][] { new int[] { 5, 10 }, new int[] { 20, 30 }, new int[] { 0, 3 }, new int[] { 8, 7 } })
-			{
-				dialog.Range = new Range(range[0], range[1], font);
-				dialog.DialogResult = DialogResult.OK;
-				ProgramTest.Call(dialog, "buttonOK_Click");
-				Assert.Equal(DialogResult.None, dialog.DialogResult);
-			}
-			dialog.Range = new Range(1, 9, font);
-			dialog.DialogResult = DialogResult.OK;
-			ProgramTest.Call(dialog, "buttonOK_Click");
-			Assert.Equal(DialogResult.OK, dialog.DialogResult);
-			Assert.Equal("", error.Text);
+			new ProgramTest.Answerer(typeof(EditFrequencyRangesDialog), new ProgramTest.Answer(answerWrongRanges));
+			Assert.Equal(DialogResult.OK, dialog.ShowDialog());
+			Assert.Equal("1 - 9", dialog.Range.ToString());
 		}
 
 		[Fact]

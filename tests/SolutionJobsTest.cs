@@ -115,18 +115,20 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 
 		private void importVisualStudioSolution()
 		{
-			string folder = ProgramTest.NewFolder();
+			string root = ProgramTest.NewFolder();
+			write(root, "ext/Ext.dll", "");
+			string folder = root + "/vs";
 			string sln = write(folder, "Demo.sln", "Microsoft Visual Studio Solution File, Format Version 8.00\r\n"
 				+ "Project(\"{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}\") = \"App\", \"App\\App.csproj\", \"{A1}\"\r\nEndProject\r\n"
 				+ "Project(\"{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}\") = \"Lib\", \"Lib\\Lib.csproj\", \"{B2}\"\r\nEndProject\r\n");
 			write(folder, "App/App.csproj", project("{A1}", "Exe",
-				"<Reference Name=\"Lib\" Project=\"{B2}\" /><Reference Name=\"Missing\" HintPath=\"..\\lib\\Missing.dll\" />", "App.cs"));
+				"<Reference Name=\"Ext\" HintPath=\"..\\..\\ext\\Ext.dll\" /><Reference Name=\"Lib\" Project=\"{B2}\" /><Reference Name=\"Missing\" HintPath=\"..\\lib\\Missing.dll\" />", "App.cs"));
 			write(folder, "Lib/Lib.csproj", project("{B2}", "Library", "", "Lib.cs"));
 			write(folder, "App/App.cs", "class App { static void Main() { System.Console.WriteLine(Lib.Twice(2)); } }\n");
 			write(folder, "Lib/Lib.cs", ProgramTest.LibSource.Replace("class Lib", "public class Lib"));
 
 			Solution removed = import(sln, DialogResult.Cancel);
-			Assert.Equal(1, ((Project)removed.Projects[0]).References.Count);
+			Assert.Equal(2, ((Project)removed.Projects[0]).References.Count);
 
 			ProgramTest.Unchanged();
 			Solution solution = import(sln, DialogResult.Ignore);
@@ -135,8 +137,9 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 			Project app = solution.StartProject;
 			Assert.Equal("App", app.Name);
 			Assert.Equal(OutputType.Library, ((Project)solution.Projects[1]).OutputType);
-			Assert.Same(solution.Projects[1], ((ProjectReference)app.References[0]).Project);
-			Assert.Equal(FileUtility.FormatPath(folder + "/lib/Missing.dll"), FileUtility.FormatPath(((IReference)app.References[1]).FileName));
+			Assert.Equal(FileUtility.FormatPath(root + "/ext/Ext.dll"), FileUtility.FormatPath(((IReference)app.References[0]).FileName));
+			Assert.Same(solution.Projects[1], ((ProjectReference)app.References[1]).Project);
+			Assert.Equal(FileUtility.FormatPath(folder + "/lib/Missing.dll"), FileUtility.FormatPath(((IReference)app.References[2]).FileName));
 			Assert.NotNull(solution.FindFile(folder + "/App/App.cs"));
 			Assert.True(ProgramTest.Item("menuItemSaveSolution").Enabled);
 		}

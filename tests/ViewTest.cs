@@ -85,6 +85,12 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 			raise(text, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, point.X + 2, point.Y + 2, 0));
 			ToolTip tooltip = (ToolTip)ProgramTest.Field(text, "tooltip");
 			Assert.Equal("executed 5 times\n1 statement included", tooltip.GetToolTip(text));
+			// shown as in an active window, which without a window manager it never is
+			tooltip.ShowAlways = true;
+			raise(text, "OnMouseEnter", EventArgs.Empty);
+			for (DateTime end = DateTime.Now.AddMilliseconds(300); DateTime.Now < end; System.Threading.Thread.Sleep(10))
+				Application.DoEvents();
+			raise(text, "OnMouseLeave", EventArgs.Empty);
 
 			ProgramTest.Activate("menuItemBlockSelection");
 			Assert.False(documents().SelectBlocks);
@@ -106,9 +112,9 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 		{
 			ProgramTest.OpenDemo();
 			ProgramTest.OpenFile("App.cs");
+			ProgramTest.Activate("menuItemArrangeVertical");
 			ProgramTest.OpenFile("Lib.cs");
 			Assert.Equal(2, documents().Documents.Count);
-			ProgramTest.Activate("menuItemArrangeVertical");
 			Control app = ((DocumentManager.Document)documents().Documents[0]).Control;
 			Control lib = ((DocumentManager.Document)documents().Documents[1]).Control;
 			Assert.Equal(app.Top, lib.Top);
@@ -118,6 +124,8 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 			ProgramTest.Activate("menuItemCloseAllDocs");
 			Assert.Equal(0, documents().Documents.Count);
 			Assert.False(ProgramTest.Item("menuItemParseFile").Enabled);
+			ProgramTest.OpenFile("App.cs");
+			Assert.IsType<TabPage>(documents().FocusedDocument.Control.Parent);
 		}
 	}
 }

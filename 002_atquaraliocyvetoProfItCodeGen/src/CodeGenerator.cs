@@ -27,7 +27,8 @@ namespace at.quaralio.cyveto.ProfIt.CodeGen
 			
 			// create one string with source text, counters are inserted as Text 
 			String sr = FileUtility.LoadTextFile( file.FileName );
-			if (file.Profile)
+			// a file without a class or struct has nothing to count and is compiled as written
+			if (file.Profile && file.Counters.ClassCounters.Count > 0)
 			{
 				foreach (BracePosition si in file.Counters.Braces)
 				{
@@ -35,7 +36,6 @@ namespace at.quaralio.cyveto.ProfIt.CodeGen
 				}
 
 				int cur_pos = 0;
-				if (file.Counters.ClassCounters.Count == 0) return "";
 				int i = 0;
 				ClassCounter cc = (ClassCounter)file.Counters.ClassCounters[i++];
 				foreach (IBlock block in file.Counters.blocks)

@@ -211,7 +211,7 @@ namespace at.quaralio.cyveto.ProfIt.Import.VS2003 {
 							while (assemblyLocation.StartsWith("..\\"))
 							{
 								assemblyLocation = assemblyLocation.Substring(3);
-								rootPath = rootPath.Substring(0,rootPath.LastIndexOf("\\"));
+								rootPath = rootPath.Substring(0,rootPath.LastIndexOfAny(new char[] {'\\', '/'}));
 							}
 
 							reference = new AssemblyReference(rootPath + "\\" + assemblyLocation);

@@ -38,8 +38,8 @@ namespace DocumentManager
 	}
 
 	/// <summary>
-	/// Shows documents as tabs, or, once WindowAlignment is set, all at once in rows
-	/// (Horizontal) or columns (Vertical).
+	/// Shows documents as tabs, or, once WindowAlignment is set and until the last document is
+	/// closed, all at once in rows (Horizontal) or columns (Vertical).
 	/// </summary>
 	public class DocumentManager : UserControl
 	{
@@ -77,7 +77,7 @@ namespace DocumentManager
 		{
 			documents.Add(document);
 			document.Control.Enter += new EventHandler(control_Enter);
-			document.Control.Dock = DockStyle.Fill;
+			document.Control.Dock = tiled ? DockStyle.None : DockStyle.Fill;
 			TabPage page = new TabPage(document.Text);
 			if (tiled)
 				Controls.Add(document.Control);
@@ -96,6 +96,12 @@ namespace DocumentManager
 			tabs.TabPages.RemoveAt(index);
 			document.Control.Dispose();
 			setFocused(documents.Count == 0 ? null : (Document)documents[Math.Min(index, documents.Count - 1)]);
+			// with no document left the area shows tabs again
+			if (documents.Count == 0)
+			{
+				tiled = false;
+				tabs.Visible = true;
+			}
 			arrange();
 		}
 

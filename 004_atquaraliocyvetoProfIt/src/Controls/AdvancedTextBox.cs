@@ -43,9 +43,10 @@ namespace at.quaralio.cyveto.ProfIt.Controls
 
 		Text = FileUtility.LoadTextFile(sourceFile.FileName);
 
-        // All delays are 0 so the tooltip follows the mouse from block to block at once.
+        // The delays before showing are 0 so the tooltip follows the mouse from block to block
+        // at once; a shown tooltip needs a time to stay that is greater than 0.
         tooltip.AutomaticDelay = 0;
-        tooltip.AutoPopDelay = 0;
+        tooltip.AutoPopDelay = 5000;
         tooltip.InitialDelay = 0;
         tooltip.ReshowDelay = 0;
 

@@ -56,8 +56,8 @@ namespace at.quaralio.cyveto.ProfIt.Dialogs
 				if (range.Overlaps(other))
 					labelError.Text = "The range overlaps the range " + other + ".";
 			}
-			if (labelError.Text.Length > 0)
-				this.DialogResult = DialogResult.None;
+			if (labelError.Text.Length == 0)
+				this.DialogResult = DialogResult.OK;
 		}
 
 		private void buttonFontColor_Click(object sender, EventArgs e)
@@ -136,7 +136,7 @@ namespace at.quaralio.cyveto.ProfIt.Dialogs
 			this.buttonFontColor.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 			this.buttonFontColor.Location = new System.Drawing.Point(264, 112);
 			this.buttonFontColor.Name = "buttonFontColor";
-			this.buttonFontColor.Size = new System.Drawing.Size(120, 20);
+			this.buttonFontColor.Size = new System.Drawing.Size(120, 23);
 			this.buttonFontColor.TabIndex = 2;
 			this.buttonFontColor.Text = "Text colour";
 			this.buttonFontColor.Click += new System.EventHandler(this.buttonFontColor_Click);
@@ -146,7 +146,7 @@ namespace at.quaralio.cyveto.ProfIt.Dialogs
 			this.buttonBackgroundColor.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 			this.buttonBackgroundColor.Location = new System.Drawing.Point(264, 136);
 			this.buttonBackgroundColor.Name = "buttonBackgroundColor";
-			this.buttonBackgroundColor.Size = new System.Drawing.Size(120, 20);
+			this.buttonBackgroundColor.Size = new System.Drawing.Size(120, 23);
 			this.buttonBackgroundColor.TabIndex = 3;
 			this.buttonBackgroundColor.Text = "Background colour";
 			this.buttonBackgroundColor.Click += new System.EventHandler(this.buttonBackgroundColor_Click);
@@ -160,7 +160,6 @@ namespace at.quaralio.cyveto.ProfIt.Dialogs
 			// 
 			// buttonOK
 			// 
-			this.buttonOK.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.buttonOK.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 			this.buttonOK.Location = new System.Drawing.Point(232, 192);
 			this.buttonOK.Name = "buttonOK";

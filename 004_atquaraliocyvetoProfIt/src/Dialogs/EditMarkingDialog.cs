@@ -77,7 +77,7 @@ namespace at.quaralio.cyveto.ProfIt.Dialogs
 			this.buttonFont.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 			this.buttonFont.Location = new System.Drawing.Point(264, 80);
 			this.buttonFont.Name = "buttonFont";
-			this.buttonFont.Size = new System.Drawing.Size(120, 20);
+			this.buttonFont.Size = new System.Drawing.Size(120, 23);
 			this.buttonFont.TabIndex = 0;
 			this.buttonFont.Text = "Font";
 			this.buttonFont.Click += new System.EventHandler(this.buttonFont_Click);
@@ -85,9 +85,9 @@ namespace at.quaralio.cyveto.ProfIt.Dialogs
 			// buttonFontColor
 			// 
 			this.buttonFontColor.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this.buttonFontColor.Location = new System.Drawing.Point(264, 102);
+			this.buttonFontColor.Location = new System.Drawing.Point(264, 104);
 			this.buttonFontColor.Name = "buttonFontColor";
-			this.buttonFontColor.Size = new System.Drawing.Size(120, 20);
+			this.buttonFontColor.Size = new System.Drawing.Size(120, 23);
 			this.buttonFontColor.TabIndex = 1;
 			this.buttonFontColor.Text = "Text colour";
 			this.buttonFontColor.Click += new System.EventHandler(this.buttonFontColor_Click);
@@ -95,9 +95,9 @@ namespace at.quaralio.cyveto.ProfIt.Dialogs
 			// buttonBackgroundColor
 			// 
 			this.buttonBackgroundColor.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this.buttonBackgroundColor.Location = new System.Drawing.Point(264, 124);
+			this.buttonBackgroundColor.Location = new System.Drawing.Point(264, 128);
 			this.buttonBackgroundColor.Name = "buttonBackgroundColor";
-			this.buttonBackgroundColor.Size = new System.Drawing.Size(120, 20);
+			this.buttonBackgroundColor.Size = new System.Drawing.Size(120, 23);
 			this.buttonBackgroundColor.TabIndex = 2;
 			this.buttonBackgroundColor.Text = "Background colour";
 			this.buttonBackgroundColor.Click += new System.EventHandler(this.buttonBackgroundColor_Click);

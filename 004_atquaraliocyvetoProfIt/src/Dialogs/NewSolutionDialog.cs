@@ -7,7 +7,7 @@ namespace at.quaralio.cyveto.ProfIt.Dialogs
 {
 	/// <summary>
 	/// Asks for the name and folder of a new solution, and whether the C# files below the folder
-	/// are added.
+	/// are added. OK is refused while the name or the folder is empty.
 	/// </summary>
 	public class NewSolutionDialog : ProfItDialog
 	{
@@ -17,6 +17,7 @@ namespace at.quaralio.cyveto.ProfIt.Dialogs
 		private TextBox textBoxFolder;
 		private Button buttonBrowse;
 		private CheckBox checkBoxAddFiles;
+		private Label labelError;
 		private Button buttonOK;
 		private Button buttonCancel;
 		private FolderBrowserDialog folderBrowserDialog;
@@ -50,6 +51,7 @@ namespace at.quaralio.cyveto.ProfIt.Dialogs
 			this.textBoxFolder = new System.Windows.Forms.TextBox();
 			this.buttonBrowse = new System.Windows.Forms.Button();
 			this.checkBoxAddFiles = new System.Windows.Forms.CheckBox();
+			this.labelError = new System.Windows.Forms.Label();
 			this.buttonOK = new System.Windows.Forms.Button();
 			this.buttonCancel = new System.Windows.Forms.Button();
 			this.folderBrowserDialog = new System.Windows.Forms.FolderBrowserDialog();
@@ -101,14 +103,21 @@ namespace at.quaralio.cyveto.ProfIt.Dialogs
 			this.checkBoxAddFiles.TabIndex = 3;
 			this.checkBoxAddFiles.Text = "Add all C# files below the folder";
 			// 
+			// labelError
+			// 
+			this.labelError.ForeColor = System.Drawing.Color.Red;
+			this.labelError.Location = new System.Drawing.Point(16, 172);
+			this.labelError.Name = "labelError";
+			this.labelError.Size = new System.Drawing.Size(368, 20);
+			// 
 			// buttonOK
 			// 
-			this.buttonOK.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.buttonOK.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 			this.buttonOK.Location = new System.Drawing.Point(232, 200);
 			this.buttonOK.Name = "buttonOK";
 			this.buttonOK.TabIndex = 4;
 			this.buttonOK.Text = "OK";
+			this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
 			// 
 			// buttonCancel
 			// 
@@ -130,6 +139,7 @@ namespace at.quaralio.cyveto.ProfIt.Dialogs
 			this.Controls.Add(this.textBoxFolder);
 			this.Controls.Add(this.buttonBrowse);
 			this.Controls.Add(this.checkBoxAddFiles);
+			this.Controls.Add(this.labelError);
 			this.Controls.Add(this.buttonOK);
 			this.Controls.Add(this.buttonCancel);
 			this.HelpDescription = "The solution is stored in its folder as <name>.csps.";
@@ -137,6 +147,16 @@ namespace at.quaralio.cyveto.ProfIt.Dialogs
 			this.Name = "NewSolutionDialog";
 			this.Text = "New Solution";
 			this.ResumeLayout(false);
+		}
+
+		private void buttonOK_Click(object sender, EventArgs e)
+		{
+			if (textBoxName.Text.Trim().Length == 0)
+				labelError.Text = "Please enter the name of the solution.";
+			else if (textBoxFolder.Text.Trim().Length == 0)
+				labelError.Text = "Please enter the folder of the solution.";
+			else
+				this.DialogResult = DialogResult.OK;
 		}
 
 		private void buttonBrowse_Click(object sender, EventArgs e)
