@@ -125,7 +125,7 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 			Assert.Equal(0, documents().Documents.Count);
 			Assert.False(ProgramTest.Item("menuItemParseFile").Enabled);
 			ProgramTest.OpenFile("App.cs");
-			Assert.IsType<TabPage>(documents().FocusedDocument.Control.Parent);
+			Assert.True(documents().FocusedDocument.Control.Parent is TabPage);
 		}
 	}
 }
