@@ -288,6 +288,14 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 			((Button)Field(dialog, "buttonOK")).PerformClick();
 		}
 
+		private static string message;
+
+		private static void answerMessage(Form dialog)
+		{
+			message = (string)Field(dialog, "msgbox_text");
+			dialog.DialogResult = DialogResult.OK;
+		}
+
 		[Fact]
 		public void NewSolutionSaveCloseAndOpenFromRecentList()
 		{
@@ -306,6 +314,14 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 			Assert.Equal("Created", solution.Name);
 			Assert.NotNull(solution.FindFile(newSolutionFolder + "/Sub/App.cs"));
 			Assert.True(Item("menuItemSaveSolution").Enabled);
+
+			// a solution that can't be written says so and stays to be saved
+			Directory.CreateDirectory(newSolutionFolder + "/Created.csps");
+			new Answerer(typeof(Form).Assembly.GetType("System.Windows.Forms.MessageBox+MessageBoxForm"), new Answer(answerMessage));
+			Activate("menuItemSaveSolution");
+			Assert.StartsWith("Could not store solution Created", message);
+			Assert.True(Item("menuItemSaveSolution").Enabled);
+			Directory.Delete(newSolutionFolder + "/Created.csps");
 
 			Activate("menuItemSaveSolution");
 			Assert.True(File.Exists(newSolutionFolder + "/Created.csps"));

@@ -180,6 +180,12 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 			Assert.NotNull(read.FindFile(moved + "/App.cs"));
 			Assert.False(read.StartProject.AskForStartParameters);
 			Assert.Null(SolutionManager.ReadSolution(moved + "/Missing.csps"));
+
+			// a file that names a type outside the solution model is not read
+			read.Projects.Add(new System.Collections.Specialized.StringCollection());
+			using (FileStream stream = File.Create(moved + "/Other.csps"))
+				new System.Runtime.Serialization.Formatters.Soap.SoapFormatter().Serialize(stream, read);
+			Assert.Null(SolutionManager.ReadSolution(moved + "/Other.csps"));
 		}
 	}
 }

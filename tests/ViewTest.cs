@@ -77,6 +77,20 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 			AdvancedTextBox text = documents().FocusedDocument.TextBox;
 			Assert.True(documents().SelectBlocks);
 
+			// blocks whose counters lie between two ranges keep the neutral colour
+			RangeCollection old = Configuration.ColorRanges;
+			RangeCollection gap = new RangeCollection();
+			gap.AddRange(new Range(0, 0, new ColoredFont(text.Font, System.Drawing.Color.Red, System.Drawing.Color.White)));
+			gap.AddRange(new Range(10, int.MaxValue, new ColoredFont(text.Font, System.Drawing.Color.Green, System.Drawing.Color.White)));
+			Configuration.ColorRanges = gap;
+			text.UpdateColorRanges();
+			foreach (string statement in new string[] { "int s", "s += ", "System.Console" })
+			{
+				text.Select(text.Text.IndexOf(statement), 1);
+				Assert.Equal(System.Drawing.Color.Black.ToArgb(), text.SelectionColor.ToArgb());
+			}
+			Configuration.ColorRanges = old;
+
 			text.Select(text.Text.IndexOf("Lib.Twice"), 0);
 			raise(text, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
 			Assert.Equal(text.Text.IndexOf("s += "), text.SelectionStart);

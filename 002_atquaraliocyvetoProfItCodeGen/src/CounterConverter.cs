@@ -22,11 +22,13 @@ namespace at.quaralio.cyveto.ProfIt.CodeGen
 					return null;
 				s = File.OpenRead( solution.CounterFileName );
 				BinaryFormatter bformatter = new BinaryFormatter( );
+				bformatter.Binder = new ModelBinder( );
 				CounterArray results = (CounterArray)bformatter.Deserialize( s );
 				s.Close( );
 				
 				s = File.OpenRead( solution.CounterFileName2 );
 				bformatter = new BinaryFormatter( );
+				bformatter.Binder = new ModelBinder( );
 				results.Counters = (ArrayList)bformatter.Deserialize( s );
 				s.Close( );
 

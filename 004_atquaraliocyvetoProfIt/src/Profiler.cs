@@ -122,6 +122,10 @@ namespace at.quaralio.cyveto.ProfIt
 				profiler.writeOutput(text, false);
 			}
 
+			public override void Write(char value) {
+				profiler.writeOutput(value.ToString(), false);
+			}
+
 			public override void WriteLine(string text) {
 				profiler.writeOutput(text, true);
 			}
@@ -893,13 +897,13 @@ namespace at.quaralio.cyveto.ProfIt
 			// 
 			this.buttonResetCountersOfCurrentFile.BeginGroup = true;
 			this.buttonResetCountersOfCurrentFile.BuddyMenu = this.menuItemResetCountersOfFile;
-			this.buttonResetCountersOfCurrentFile.ImageIndex = 10;
+			this.buttonResetCountersOfCurrentFile.ImageIndex = 11;
 			this.buttonResetCountersOfCurrentFile.ToolTipText = "Reset counters of current file";
 			// 
 			// buttonResetCounters
 			// 
 			this.buttonResetCounters.BuddyMenu = this.menuItemResetCounters;
-			this.buttonResetCounters.ImageIndex = 11;
+			this.buttonResetCounters.ImageIndex = 10;
 			this.buttonResetCounters.ToolTipText = "Reset all counters";
 			// 
 			// buttonExplorer
@@ -1005,8 +1009,9 @@ namespace at.quaralio.cyveto.ProfIt
 			}
 			docManager.ShowDocument(file);	
 			
-			// A handler is attached to the focused editor on each open, so the status bar follows
-			// caret moves in that editor.
+			// The focused editor gets the handler once, however often it is opened, so the status
+			// bar follows caret moves in that editor.
+			docManager.FocusedDocument.TextBox.SelectionChanged -= new EventHandler(statusBarPositionInfo.Update);
 			docManager.FocusedDocument.TextBox.SelectionChanged += new EventHandler(statusBarPositionInfo.Update);
 			statusBarPositionInfo.Reset();
 		}

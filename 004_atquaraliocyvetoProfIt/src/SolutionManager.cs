@@ -310,7 +310,10 @@ namespace at.quaralio.cyveto.ProfIt
           Configuration.AddSolution (filename);
           SolutionController.PerformChanged (Action.StoreSolution, currentSolution);
         }
-        catch {}
+        catch (Exception e)
+        {
+          MessageBox.Show("Could not store solution " + currentSolution.Name + ": " + e.Message);
+        }
         finally
         {
           if (stream != null)
@@ -341,6 +344,7 @@ namespace at.quaralio.cyveto.ProfIt
 				
       FileStream stream = File.OpenRead (fileName);
       SoapFormatter formatter = new SoapFormatter();
+      formatter.Binder = new ModelBinder();
       Solution solution = null;
       try
       {

@@ -1,7 +1,11 @@
 using System;
+using System.Collections;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Text;
+using at.quaralio.cyveto.ProfIt.Runtime;
 
 namespace at.quaralio.cyveto.ProfIt.Components
 {
@@ -106,6 +110,29 @@ namespace at.quaralio.cyveto.ProfIt.Components
 		public static double GetDouble(string text)
 		{
 			return double.Parse(text.Replace("%", "").Trim(), CultureInfo.InvariantCulture);
+		}
+	}
+
+	/// <summary>
+	/// Lets a stored solution or counter file make only the types of the solution model and of
+	/// the counters, and the ArrayLists that hold them; a file that names any other type is not
+	/// read.
+	/// </summary>
+	public class ModelBinder : SerializationBinder
+	{
+		public override Type BindToType(string assemblyName, string typeName)
+		{
+			Type type = null;
+			string name = new AssemblyName(assemblyName).Name;
+			if (name == typeof(Solution).Assembly.GetName().Name)
+				type = typeof(Solution).Assembly.GetType(typeName);
+			else if (name == typeof(CounterArray).Assembly.GetName().Name)
+				type = typeof(CounterArray).Assembly.GetType(typeName);
+			else if (typeName == typeof(ArrayList).FullName)
+				type = typeof(ArrayList);
+			if (type == null)
+				throw new SerializationException("The type " + typeName + " is not part of a solution.");
+			return type;
 		}
 	}
 }

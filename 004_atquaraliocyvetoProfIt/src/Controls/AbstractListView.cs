@@ -185,6 +185,7 @@ namespace at.quaralio.cyveto.ProfIt.Controls
 		{
 			if (disposing)
 			{
+				SolutionController.Changed -= new SolutionController.ChangedHandler(SolutionManager_Changed);
 				if (components != null)
 				{
 					components.Dispose();

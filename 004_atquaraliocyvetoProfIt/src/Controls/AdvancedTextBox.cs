@@ -99,6 +99,9 @@ namespace at.quaralio.cyveto.ProfIt.Controls
 					range = rangeCollection[++i];
 				if (range == null)
 					break;
+				// a counter between two ranges keeps the neutral font
+				if (range.From > block.Counter)
+					continue;
                 Select(block, range.Font);
             }            
         }
@@ -117,7 +120,8 @@ namespace at.quaralio.cyveto.ProfIt.Controls
 
     protected override void Dispose(bool disposing)
     {      
-
+        if (disposing)
+            tooltip.Dispose();
         base.Dispose (disposing);
     }
 

@@ -425,6 +425,7 @@ namespace at.quaralio.cyveto.ProfIt.Dialogs
 				this.labelExample.ForeColor = editDialog.SelectedFont.FontColor;
 				this.labelExample.Font = editDialog.SelectedFont.Font;
 			}
+			editDialog.Dispose();
 		}
 		#endregion
 
@@ -449,6 +450,7 @@ namespace at.quaralio.cyveto.ProfIt.Dialogs
 				// enables Edit and Remove.
 				lbRangedColors.SelectedIndex = lbRangedColors.Items.Count - 1;
 			}
+			dialog.Dispose();
 		}
 
 		/// <summary>
@@ -479,6 +481,7 @@ namespace at.quaralio.cyveto.ProfIt.Dialogs
 				lbRangedColors.Items.RemoveAt(selectedIndex);
 				lbRangedColors.Items.Insert(selectedIndex, dialog.Range);
 			}
+			dialog.Dispose();
 		}
 
 		private void lbRangedColors_SelectedIndexChanged(object sender, System.EventArgs e) {
