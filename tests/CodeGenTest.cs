@@ -90,7 +90,10 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 			Assert.Equal(0, counter(solution, "Lib\\Lib.cs", "return 0"));
 			Assert.Equal(5, counter(solution, "Lib\\Lib.cs", "return 2"));
 
-			File.WriteAllText(solution.RootPath + "/Lib/Texts.resx", "<root><data name=\"Greeting\"><value>hello</value></data></root>");
+			File.WriteAllText(solution.RootPath + "/Lib/Texts.resx", "<root><resheader name=\"resmimetype\"><value>text/microsoft-resx</value></resheader>"
+				+ "<resheader name=\"reader\"><value>System.Resources.ResXResourceReader, System.Windows.Forms</value></resheader>"
+				+ "<resheader name=\"writer\"><value>System.Resources.ResXResourceWriter, System.Windows.Forms</value></resheader>"
+				+ "<data name=\"Greeting\"><value>hello</value></data></root>");
 			lib.AddFile(solution.RootPath + "/Lib/Texts.resx");
 			((SourceFile)lib.Files[1]).BuildAction = BuildAction.EmbeddedResource;
 			SystemInfo.CreateProfiledSourceFiles = true;
@@ -102,7 +105,7 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 			{
 				SystemInfo.CreateProfiledSourceFiles = false;
 			}
-			Assert.True(File.Exists(solution.RootPath + "/Lib/Lib.Texts.resources"));
+			Assert.Contains("Lib.Texts.resources", System.Reflection.Assembly.LoadFile(lib.OutputFileName).GetManifestResourceNames());
 			Assert.Contains("___profIt_Array[", File.ReadAllText(solution.RootPath + "/Lib/Lib.cs2"));
 			Assert.Equal(10, counter(solution, "App\\App.cs", "s += "));
 			Assert.Equal(2, counter(solution, "App\\App.cs", "System.Console"));

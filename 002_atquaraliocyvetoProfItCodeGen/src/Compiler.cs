@@ -86,8 +86,9 @@ namespace at.quaralio.cyveto.ProfIt.CodeGen
 							"/res:\""
 							+ ResourceGenerator.GenerateResourceFile( sf.FileName, project.Name ) + "\" ";
 					}
-					catch
+					catch (Exception e)
 					{
+						Console.WriteLine( "[Prof-It] Could not convert " + sf.FileName + ": " + e.Message );
 					}
 				}
 			}
@@ -107,7 +108,7 @@ namespace at.quaralio.cyveto.ProfIt.CodeGen
 				}
 				else
 				{
-					if (!Assembly.LoadFile( r.FileName ).GlobalAssemblyCache
+					if (File.Exists( r.FileName ) && !Assembly.LoadFile( r.FileName ).GlobalAssemblyCache
 							&& r.FileName.IndexOf( "Microsoft" ) < 0
 						)
 					{

@@ -14,12 +14,19 @@ namespace at.quaralio.cyveto.ProfIt.CodeGen
 			rfile = rfile.Insert( rfile.LastIndexOf( "\\" ) + 1, assemblyName + "." );
 			ResourceWriter resourceWriter = new ResourceWriter( rfile );
 			ResXResourceReader resxResourceReader = new ResXResourceReader( resXfile );
-			resxResourceReader.GetEnumerator( );
-			foreach( DictionaryEntry de in resxResourceReader )
+			try
 			{
-				resourceWriter.AddResource( de.Key.ToString( ), de.Value );
+				resxResourceReader.GetEnumerator( );
+				foreach( DictionaryEntry de in resxResourceReader )
+				{
+					resourceWriter.AddResource( de.Key.ToString( ), de.Value );
+				}
 			}
-			resourceWriter.Close( );
+			finally
+			{
+				resxResourceReader.Close( );
+				resourceWriter.Close( );
+			}
 
 			return rfile;
 		}
