@@ -93,14 +93,14 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 				+ "<Files><Include><File RelPath=\"" + file + "\" BuildAction=\"Compile\" /></Include></Files></CSHARP></VisualStudioProject>";
 		}
 
-		private static DialogResult referenceAnswer;
+		private static string referenceAnswer;
 
 		private static void answerReferenceChecker(Form dialog)
 		{
-			dialog.DialogResult = referenceAnswer;
+			((Button)ProgramTest.Field(dialog, referenceAnswer)).PerformClick();
 		}
 
-		private static Solution import(string sln, DialogResult answer)
+		private static Solution import(string sln, string answer)
 		{
 			referenceAnswer = answer;
 			new ProgramTest.Answerer(typeof(ReferenceCheckerDialog), new ProgramTest.Answer(answerReferenceChecker));
@@ -127,11 +127,12 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 			write(folder, "App/App.cs", "class App { static void Main() { System.Console.WriteLine(Lib.Twice(2)); } }\n");
 			write(folder, "Lib/Lib.cs", ProgramTest.LibSource.Replace("class Lib", "public class Lib"));
 
-			Solution removed = import(sln, DialogResult.Cancel);
+			Solution removed = import(sln, "buttonRemove");
 			Assert.Equal(2, ((Project)removed.Projects[0]).References.Count);
+			Assert.Null(import(sln, "buttonStop"));
 
 			ProgramTest.Unchanged();
-			Solution solution = import(sln, DialogResult.Ignore);
+			Solution solution = import(sln, "buttonIgnore");
 			SolutionManager.OpenSolution(solution);
 			Assert.Same(solution, SolutionController.CurrentSolution);
 			Project app = solution.StartProject;

@@ -24,8 +24,8 @@ namespace at.quaralio.cyveto.ProfIt.Import.VS2003{
 
         public static void Exception(string s) {
 		    Console.WriteLine(s);
-		    // Ends the whole process right after printing, with exit code 0.
-		    System.Environment.Exit(0);
+		    // Ends the whole process right after printing, with an exit code that tells of the failure.
+		    System.Environment.Exit(1);
 		} // Exception
 	} // end Errors
 }

@@ -92,7 +92,9 @@ namespace at.quaralio.cyveto.ProfIt.Import.VS2003 {
 			if (Errors.count == 0){
 				foreach (Project project in solution.Projects)
 				{
-					IncludeReferences(solution, project);
+					// after a cancelled import no further missing file is asked for
+					if (Errors.count == 0)
+						IncludeReferences(solution, project);
 				}
 			}
 
@@ -259,8 +261,11 @@ namespace at.quaralio.cyveto.ProfIt.Import.VS2003 {
 									// Ignore keeps the reference with its original, missing path.
 									project.AddReference(reference);
 									break;
-								// Remove and Cancel both return Cancel, so the reference is simply
-								// left out.
+								// Cancel stops the import, which then opens nothing.
+								case System.Windows.Forms.DialogResult.Cancel:
+									Errors.Error(-1,-1,"Import cancelled at the missing file " + reference.FileName);
+									return;
+								// Remove leaves the reference out.
 								default:
 									break;					
 							}
@@ -273,9 +278,7 @@ namespace at.quaralio.cyveto.ProfIt.Import.VS2003 {
 			}
 			catch (Exception e)
 			{
-				// Exceptions here are swallowed without touching Errors.count, so a reference
-				// failure never fails the import.
-				e.ToString();
+				Errors.Error(-1,-1,"Error in reading the references of " + project.ExternalFileName + " due to: " + e.ToString());
 			}
 
 

@@ -111,7 +111,7 @@ namespace at.quaralio.cyveto.ProfIt.Import.VS2003
             // 
             // buttonRemove
             // 
-            this.buttonRemove.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.buttonRemove.DialogResult = System.Windows.Forms.DialogResult.No;
             this.buttonRemove.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.buttonRemove.Location = new System.Drawing.Point(192, 160);
             this.buttonRemove.Name = "buttonRemove";
