@@ -38,7 +38,7 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 			Assert.Equal("App.cs", textBox().Source.RelativePath);
 			Assert.True(ProgramTest.Item("menuItemParseFile").Enabled);
 			ProgramTest.Activate("menuItemParseFile");
-			Assert.Equal(5, list("counterListBox1").Items.Count);
+			Assert.Equal(5, list("blockListBox").Items.Count);
 			Assert.Equal(1, list("methodListBox").Items.Count);
 			Assert.Equal(1, list("classListBox").Items.Count);
 			Assert.Equal("App.cs (5 blocks)", ProgramTest.NodeOf("App.cs").Text);
@@ -65,8 +65,8 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 			ProfilingResult result = solution.GetLastProfilingResult();
 			Assert.Equal(5, result.MaximumCounter);
 			Assert.Equal(5, result.ExecutedBlocks);
-			((ComboBox)ProgramTest.Field(ProgramTest.Field(ProgramTest.Window, "counterListBox1"), "cbDisplayMode")).SelectedIndex = 1;
-			ListView blocks = list("counterListBox1");
+			((ComboBox)ProgramTest.Field(ProgramTest.Field(ProgramTest.Window, "blockListBox"), "cbDisplayMode")).SelectedIndex = 1;
+			ListView blocks = list("blockListBox");
 			blocks.Sort();
 			ArrayList counters = new ArrayList();
 			foreach (ListViewItem item in blocks.Items)

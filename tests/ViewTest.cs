@@ -34,7 +34,7 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 			ProgramTest.Run();
 			ProgramTest.OpenFile("App.cs");
 			ProgramTest.Activate("menuItemBlocks");
-			object blocks = ProgramTest.Field(ProgramTest.Window, "counterListBox1");
+			object blocks = ProgramTest.Field(ProgramTest.Window, "blockListBox");
 			ListView list = (ListView)ProgramTest.Field(blocks, "listView");
 			Assert.Equal(6, list.Items.Count);
 			((ComboBox)ProgramTest.Field(blocks, "cbDisplayMode")).SelectedIndex = 0;

@@ -21,8 +21,8 @@ namespace at.quaralio.cyveto.ProfIt
 
 		private System.Windows.Forms.ImageList imageList;
 
-		private DockingSuite.DockHost dockHost1;
-		private DockingSuite.DockHost dockHost2;
+		private DockingSuite.DockHost dockHostRight;
+		private DockingSuite.DockHost dockHostBottom;
 		private DockingSuite.DockControl dockControlOutput;
 		private System.Windows.Forms.RichTextBox richTextBoxOutput;
 		private at.quaralio.cyveto.ProfIt.Controls.PositionInfo statusBarPositionInfo;
@@ -35,12 +35,12 @@ namespace at.quaralio.cyveto.ProfIt
 		private at.quaralio.cyveto.ProfIt.Controls.SolutionExplorer solutionExplorer;
 		private System.Windows.Forms.StatusBarPanel statusBarPanelInfo;
 		private TD.SandBar.ButtonItem buttonOpenSolution;
-		private TD.SandBar.SandBarManager sandBarManager1;
+		private TD.SandBar.SandBarManager sandBarManager;
 		private TD.SandBar.ToolBarContainer leftSandBarDock;
 		private TD.SandBar.ToolBarContainer rightSandBarDock;
 		private TD.SandBar.ToolBarContainer bottomSandBarDock;
 		private TD.SandBar.ToolBarContainer topSandBarDock;
-		private TD.SandBar.MenuBar menuBar1;
+		private TD.SandBar.MenuBar menuBar;
 		private TD.SandBar.MenuBarItem menuItemFile;
 		private TD.SandBar.MenuButtonItem menuItemOpenSolution;
 		private TD.SandBar.MenuButtonItem menuItemCloseSolution;
@@ -49,24 +49,24 @@ namespace at.quaralio.cyveto.ProfIt
 		private TD.SandBar.MenuButtonItem menuItemBuild;
 		private TD.SandBar.MenuButtonItem menuItemRun;
 		private TD.SandBar.MenuButtonItem menuItemProjectProperties;
-		private TD.SandBar.MenuBarItem menuItem12;
+		private TD.SandBar.MenuBarItem menuItemWindow;
 		private TD.SandBar.MenuBarItem menuItemHelp;
 		private TD.SandBar.MenuButtonItem menuItemAbout;
-		private TD.SandBar.ToolBar toolBar2;
+		private TD.SandBar.ToolBar toolBar;
 		private TD.SandBar.MenuBarItem menuItemProject;
 		private TD.SandBar.ButtonItem buttonBlockSelection;
 		private TD.SandBar.ButtonItem buttonRun;
 		private TD.SandBar.MenuBarItem menuBarView;
-		private at.quaralio.cyveto.ProfIt.Controls.BlockListView counterListBox1;
+		private at.quaralio.cyveto.ProfIt.Controls.BlockListView blockListBox;
 		private DockingSuite.DockControl dockControlMethod;
 		private at.quaralio.cyveto.ProfIt.Controls.MethodListView methodListBox;
-		private TD.SandBar.ButtonItem buttonImport;
-		private TD.SandBar.ButtonItem buttonItem1;
+		private TD.SandBar.ButtonItem buttonSaveSolution;
+		private TD.SandBar.ButtonItem buttonNewSolution;
 		private DockingSuite.DockControl dockControlBlocks;
 		private TD.SandBar.MenuButtonItem menuItemSolutionExplorer;
 		private TD.SandBar.MenuButtonItem menuItemBlocks;
 		private TD.SandBar.MenuButtonItem menuItemOutput;
-		private TD.SandBar.ButtonItem buttonEditMarking;
+		private TD.SandBar.ButtonItem buttonActivateRangedColors;
 		private TD.SandBar.MenuButtonItem menuItemMethods;
 		private DockingSuite.DockControl dockControlClasses;
 		private TD.SandBar.MenuButtonItem menuItemClasses;
@@ -145,7 +145,7 @@ namespace at.quaralio.cyveto.ProfIt
 			InitializeComponent();
 			
 			// Scrollable panel has difficulties with layout
-			sandBarManager1.ActiveRenderer = ToolBarRenderer.StandardRenderer.Standard;
+			sandBarManager.ActiveRenderer = ToolBarRenderer.StandardRenderer.Standard;
 
 			// Fill Event handler
 			solutionExplorer.FileOpen += new EventHandler(fileOpenFromExplorer);
@@ -153,8 +153,8 @@ namespace at.quaralio.cyveto.ProfIt
 			// SolutionManager_Changed is registered before docManager, so the form updates its
 			// menus before the document manager reacts.
 			at.quaralio.cyveto.ProfIt.Components.SolutionController.Changed += new at.quaralio.cyveto.ProfIt.Components.SolutionController.ChangedHandler(docManager.SolutionChanged);
-			counterListBox1.BlockChanged += new at.quaralio.cyveto.ProfIt.Controls.BlockChangedHandler(docManager.SelectBlock);
-			docManager.SelectedDocumentChanged += new at.quaralio.cyveto.ProfIt.Controls.DocumentChangedHandler(counterListBox1.SetFileToDisplay);
+			blockListBox.BlockChanged += new at.quaralio.cyveto.ProfIt.Controls.BlockChangedHandler(docManager.SelectBlock);
+			docManager.SelectedDocumentChanged += new at.quaralio.cyveto.ProfIt.Controls.DocumentChangedHandler(blockListBox.SetFileToDisplay);
 			methodListBox.BlockChanged += new at.quaralio.cyveto.ProfIt.Controls.BlockChangedHandler(docManager.SelectBlock);
 			docManager.SelectedDocumentChanged += new at.quaralio.cyveto.ProfIt.Controls.DocumentChangedHandler(methodListBox.SetFileToDisplay);
 			classListBox.BlockChanged += new at.quaralio.cyveto.ProfIt.Controls.BlockChangedHandler(docManager.SelectBlock);
@@ -204,17 +204,17 @@ namespace at.quaralio.cyveto.ProfIt
 			this.statusBar = new System.Windows.Forms.StatusBar();
 			this.statusBarPanelInfo = new System.Windows.Forms.StatusBarPanel();
 			this.statusBarPositionInfo = new at.quaralio.cyveto.ProfIt.Controls.PositionInfo();
-			this.dockHost1 = new DockingSuite.DockHost();
+			this.dockHostRight = new DockingSuite.DockHost();
 			this.dockPanelRight = new DockingSuite.DockPanel();
 			this.dockControlExplorer = new DockingSuite.DockControl();
 			this.solutionExplorer = new at.quaralio.cyveto.ProfIt.Controls.SolutionExplorer();
 			this.dockControlBlocks = new DockingSuite.DockControl();
-			this.counterListBox1 = new at.quaralio.cyveto.ProfIt.Controls.BlockListView();
+			this.blockListBox = new at.quaralio.cyveto.ProfIt.Controls.BlockListView();
 			this.dockControlMethod = new DockingSuite.DockControl();
 			this.methodListBox = new at.quaralio.cyveto.ProfIt.Controls.MethodListView();
 			this.dockControlClasses = new DockingSuite.DockControl();
 			this.classListBox = new at.quaralio.cyveto.ProfIt.Controls.ClassListView();
-			this.dockHost2 = new DockingSuite.DockHost();
+			this.dockHostBottom = new DockingSuite.DockHost();
 			this.dockPanelBottom = new DockingSuite.DockPanel();
 			this.dockControlOutput = new DockingSuite.DockControl();
 			this.richTextBoxOutput = new System.Windows.Forms.RichTextBox();
@@ -224,12 +224,12 @@ namespace at.quaralio.cyveto.ProfIt
 			this.menuItemParse = new TD.SandBar.MenuButtonItem();
 			this.buttonOpenSolution = new TD.SandBar.ButtonItem();
 			this.menuItemOpenSolution = new TD.SandBar.MenuButtonItem();
-			this.sandBarManager1 = new TD.SandBar.SandBarManager();
+			this.sandBarManager = new TD.SandBar.SandBarManager();
 			this.bottomSandBarDock = new TD.SandBar.ToolBarContainer();
 			this.leftSandBarDock = new TD.SandBar.ToolBarContainer();
 			this.rightSandBarDock = new TD.SandBar.ToolBarContainer();
 			this.topSandBarDock = new TD.SandBar.ToolBarContainer();
-			this.menuBar1 = new TD.SandBar.MenuBar();
+			this.menuBar = new TD.SandBar.MenuBar();
 			this.menuItemFile = new TD.SandBar.MenuBarItem();
 			this.menuItemNewSolution = new TD.SandBar.MenuButtonItem();
 			this.menuItemSaveSolution = new TD.SandBar.MenuButtonItem();
@@ -255,18 +255,18 @@ namespace at.quaralio.cyveto.ProfIt
 			this.menuItemResetCounters = new TD.SandBar.MenuButtonItem();
 			this.menuItemResetCountersOfFile = new TD.SandBar.MenuButtonItem();
 			this.menuItemProjectProperties = new TD.SandBar.MenuButtonItem();
-			this.menuItem12 = new TD.SandBar.MenuBarItem();
+			this.menuItemWindow = new TD.SandBar.MenuBarItem();
 			this.menuItemArrangeHorizontal = new TD.SandBar.MenuButtonItem();
 			this.menuItemArrangeVertical = new TD.SandBar.MenuButtonItem();
 			this.menuItemCloseAllDocs = new TD.SandBar.MenuButtonItem();
 			this.menuItemHelp = new TD.SandBar.MenuBarItem();
 			this.menuButtonHelp = new TD.SandBar.MenuButtonItem();
 			this.menuItemAbout = new TD.SandBar.MenuButtonItem();
-			this.toolBar2 = new TD.SandBar.ToolBar();
-			this.buttonItem1 = new TD.SandBar.ButtonItem();
-			this.buttonImport = new TD.SandBar.ButtonItem();
+			this.toolBar = new TD.SandBar.ToolBar();
+			this.buttonNewSolution = new TD.SandBar.ButtonItem();
+			this.buttonSaveSolution = new TD.SandBar.ButtonItem();
 			this.buttonBlockSelection = new TD.SandBar.ButtonItem();
-			this.buttonEditMarking = new TD.SandBar.ButtonItem();
+			this.buttonActivateRangedColors = new TD.SandBar.ButtonItem();
 			this.buttonParseFile = new TD.SandBar.ButtonItem();
 			this.buttonParse = new TD.SandBar.ButtonItem();
 			this.buttonRun = new TD.SandBar.ButtonItem();
@@ -280,13 +280,13 @@ namespace at.quaralio.cyveto.ProfIt
 			this.menuButtonEditMarking = new TD.SandBar.MenuButtonItem();
 			((System.ComponentModel.ISupportInitialize)(this.statusBarPanelInfo)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.statusBarPositionInfo)).BeginInit();
-			this.dockHost1.SuspendLayout();
+			this.dockHostRight.SuspendLayout();
 			this.dockPanelRight.SuspendLayout();
 			this.dockControlExplorer.SuspendLayout();
 			this.dockControlBlocks.SuspendLayout();
 			this.dockControlMethod.SuspendLayout();
 			this.dockControlClasses.SuspendLayout();
-			this.dockHost2.SuspendLayout();
+			this.dockHostBottom.SuspendLayout();
 			this.dockPanelBottom.SuspendLayout();
 			this.dockControlOutput.SuspendLayout();
 			this.dockControlResults.SuspendLayout();
@@ -325,15 +325,15 @@ namespace at.quaralio.cyveto.ProfIt
 			this.statusBarPositionInfo.MinWidth = 100;
 			this.statusBarPositionInfo.Width = 150;
 			// 
-			// dockHost1
+			// dockHostRight
 			// 
-			this.dockHost1.Controls.Add(this.dockPanelRight);
-			this.dockHost1.Dock = System.Windows.Forms.DockStyle.Right;
-			this.dockHost1.Location = new System.Drawing.Point(512, 50);
-			this.dockHost1.MaximumSize = 600;
-			this.dockHost1.Name = "dockHost1";
-			this.dockHost1.Size = new System.Drawing.Size(256, 446);
-			this.dockHost1.TabIndex = 6;
+			this.dockHostRight.Controls.Add(this.dockPanelRight);
+			this.dockHostRight.Dock = System.Windows.Forms.DockStyle.Right;
+			this.dockHostRight.Location = new System.Drawing.Point(512, 50);
+			this.dockHostRight.MaximumSize = 600;
+			this.dockHostRight.Name = "dockHostRight";
+			this.dockHostRight.Size = new System.Drawing.Size(256, 446);
+			this.dockHostRight.TabIndex = 6;
 			// 
 			// dockPanelRight
 			// 
@@ -376,7 +376,7 @@ namespace at.quaralio.cyveto.ProfIt
 			// 
 			// dockControlBlocks
 			// 
-			this.dockControlBlocks.Controls.Add(this.counterListBox1);
+			this.dockControlBlocks.Controls.Add(this.blockListBox);
 			this.dockControlBlocks.Guid = new System.Guid("22191c34-730a-4913-8b7c-7457c215505d");
 			this.dockControlBlocks.Location = new System.Drawing.Point(0, 20);
 			this.dockControlBlocks.Name = "dockControlBlocks";
@@ -386,13 +386,13 @@ namespace at.quaralio.cyveto.ProfIt
 			this.dockControlBlocks.TabIndex = 2;
 			this.dockControlBlocks.Text = "Blocks";
 			// 
-			// counterListBox1
+			// blockListBox
 			// 
-			this.counterListBox1.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.counterListBox1.Location = new System.Drawing.Point(0, 0);
-			this.counterListBox1.Name = "counterListBox1";
-			this.counterListBox1.Size = new System.Drawing.Size(252, 403);
-			this.counterListBox1.TabIndex = 0;
+			this.blockListBox.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.blockListBox.Location = new System.Drawing.Point(0, 0);
+			this.blockListBox.Name = "blockListBox";
+			this.blockListBox.Size = new System.Drawing.Size(252, 403);
+			this.blockListBox.TabIndex = 0;
 			// 
 			// dockControlMethod
 			// 
@@ -434,14 +434,14 @@ namespace at.quaralio.cyveto.ProfIt
 			this.classListBox.Size = new System.Drawing.Size(252, 403);
 			this.classListBox.TabIndex = 0;
 			// 
-			// dockHost2
+			// dockHostBottom
 			// 
-			this.dockHost2.Controls.Add(this.dockPanelBottom);
-			this.dockHost2.Dock = System.Windows.Forms.DockStyle.Bottom;
-			this.dockHost2.Location = new System.Drawing.Point(0, 344);
-			this.dockHost2.Name = "dockHost2";
-			this.dockHost2.Size = new System.Drawing.Size(512, 152);
-			this.dockHost2.TabIndex = 7;
+			this.dockHostBottom.Controls.Add(this.dockPanelBottom);
+			this.dockHostBottom.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.dockHostBottom.Location = new System.Drawing.Point(0, 344);
+			this.dockHostBottom.Name = "dockHostBottom";
+			this.dockHostBottom.Size = new System.Drawing.Size(512, 152);
+			this.dockHostBottom.TabIndex = 7;
 			// 
 			// dockPanelBottom
 			// 
@@ -529,21 +529,21 @@ namespace at.quaralio.cyveto.ProfIt
 			this.menuItemOpenSolution.ImageIndex = 8;
 			this.menuItemOpenSolution.Shortcut = ((System.Windows.Forms.Shortcut)(System.Windows.Forms.Shortcut.CtrlO));
 			this.menuItemOpenSolution.Text = "Open Solution";
-			this.menuItemOpenSolution.Activate += new TD.SandBar.MenuButtonItem.ActivateEventHandler(this.menuItemOpenProject_Click);
+			this.menuItemOpenSolution.Activate += new TD.SandBar.MenuButtonItem.ActivateEventHandler(this.menuItemOpenSolution_Click);
 			// 
-			// sandBarManager1
+			// sandBarManager
 			// 
-			this.sandBarManager1.BottomContainer = this.bottomSandBarDock;
-			this.sandBarManager1.LeftContainer = this.leftSandBarDock;
-			this.sandBarManager1.OwnerForm = this;
-			this.sandBarManager1.RightContainer = this.rightSandBarDock;
-			this.sandBarManager1.TopContainer = this.topSandBarDock;
+			this.sandBarManager.BottomContainer = this.bottomSandBarDock;
+			this.sandBarManager.LeftContainer = this.leftSandBarDock;
+			this.sandBarManager.OwnerForm = this;
+			this.sandBarManager.RightContainer = this.rightSandBarDock;
+			this.sandBarManager.TopContainer = this.topSandBarDock;
 			// 
 			// bottomSandBarDock
 			// 
 			this.bottomSandBarDock.Dock = System.Windows.Forms.DockStyle.Bottom;
 			this.bottomSandBarDock.Location = new System.Drawing.Point(0, 518);
-			this.bottomSandBarDock.Manager = this.sandBarManager1;
+			this.bottomSandBarDock.Manager = this.sandBarManager;
 			this.bottomSandBarDock.Name = "bottomSandBarDock";
 			this.bottomSandBarDock.Size = new System.Drawing.Size(768, 0);
 			this.bottomSandBarDock.TabIndex = 12;
@@ -552,7 +552,7 @@ namespace at.quaralio.cyveto.ProfIt
 			// 
 			this.leftSandBarDock.Dock = System.Windows.Forms.DockStyle.Left;
 			this.leftSandBarDock.Location = new System.Drawing.Point(0, 50);
-			this.leftSandBarDock.Manager = this.sandBarManager1;
+			this.leftSandBarDock.Manager = this.sandBarManager;
 			this.leftSandBarDock.Name = "leftSandBarDock";
 			this.leftSandBarDock.Size = new System.Drawing.Size(0, 468);
 			this.leftSandBarDock.TabIndex = 10;
@@ -561,37 +561,37 @@ namespace at.quaralio.cyveto.ProfIt
 			// 
 			this.rightSandBarDock.Dock = System.Windows.Forms.DockStyle.Right;
 			this.rightSandBarDock.Location = new System.Drawing.Point(768, 50);
-			this.rightSandBarDock.Manager = this.sandBarManager1;
+			this.rightSandBarDock.Manager = this.sandBarManager;
 			this.rightSandBarDock.Name = "rightSandBarDock";
 			this.rightSandBarDock.Size = new System.Drawing.Size(0, 468);
 			this.rightSandBarDock.TabIndex = 11;
 			// 
 			// topSandBarDock
 			// 
-			this.topSandBarDock.Controls.Add(this.menuBar1);
-			this.topSandBarDock.Controls.Add(this.toolBar2);
+			this.topSandBarDock.Controls.Add(this.menuBar);
+			this.topSandBarDock.Controls.Add(this.toolBar);
 			this.topSandBarDock.Dock = System.Windows.Forms.DockStyle.Top;
 			this.topSandBarDock.Location = new System.Drawing.Point(0, 0);
-			this.topSandBarDock.Manager = this.sandBarManager1;
+			this.topSandBarDock.Manager = this.sandBarManager;
 			this.topSandBarDock.Name = "topSandBarDock";
 			this.topSandBarDock.Size = new System.Drawing.Size(768, 50);
 			this.topSandBarDock.TabIndex = 13;
 			// 
-			// menuBar1
+			// menuBar
 			// 
-			this.menuBar1.Buttons.AddRange(new TD.SandBar.ToolbarItemBase[] {
+			this.menuBar.Buttons.AddRange(new TD.SandBar.ToolbarItemBase[] {
 																				this.menuItemFile,
 																				this.menuBarView,
 																				this.menuItemProject,
-																				this.menuItem12,
+																				this.menuItemWindow,
 																				this.menuItemHelp});
-			this.menuBar1.Dock = System.Windows.Forms.DockStyle.Top;
-			this.menuBar1.Guid = new System.Guid("8209e89b-170b-489a-8a66-790c489317ed");
-			this.menuBar1.ImageList = this.imageList;
-			this.menuBar1.Location = new System.Drawing.Point(2, 0);
-			this.menuBar1.Name = "menuBar1";
-			this.menuBar1.Size = new System.Drawing.Size(766, 24);
-			this.menuBar1.TabIndex = 0;
+			this.menuBar.Dock = System.Windows.Forms.DockStyle.Top;
+			this.menuBar.Guid = new System.Guid("8209e89b-170b-489a-8a66-790c489317ed");
+			this.menuBar.ImageList = this.imageList;
+			this.menuBar.Location = new System.Drawing.Point(2, 0);
+			this.menuBar.Name = "menuBar";
+			this.menuBar.Size = new System.Drawing.Size(766, 24);
+			this.menuBar.TabIndex = 0;
 			// 
 			// menuItemFile
 			// 
@@ -610,7 +610,7 @@ namespace at.quaralio.cyveto.ProfIt
 			this.menuItemNewSolution.ImageIndex = 7;
 			this.menuItemNewSolution.Shortcut = ((System.Windows.Forms.Shortcut)(System.Windows.Forms.Shortcut.CtrlN));
 			this.menuItemNewSolution.Text = "Create new Solution";
-			this.menuItemNewSolution.Activate += new TD.SandBar.MenuButtonItem.ActivateEventHandler(this.menuItemNewProject_Click);
+			this.menuItemNewSolution.Activate += new TD.SandBar.MenuButtonItem.ActivateEventHandler(this.menuItemNewSolution_Click);
 			// 
 			// menuItemSaveSolution
 			// 
@@ -771,18 +771,18 @@ namespace at.quaralio.cyveto.ProfIt
 			this.menuItemProjectProperties.Text = "Properties";
 			this.menuItemProjectProperties.Activate += new TD.SandBar.MenuButtonItem.ActivateEventHandler(this.menuItemProjectProperties_Activate);
 			// 
-			// menuItem12
+			// menuItemWindow
 			// 
-			this.menuItem12.MenuItems.AddRange(new TD.SandBar.MenuButtonItem[] {
+			this.menuItemWindow.MenuItems.AddRange(new TD.SandBar.MenuButtonItem[] {
 																				   this.menuItemArrangeHorizontal,
 																				   this.menuItemArrangeVertical,
 																				   this.menuItemCloseAllDocs});
-			this.menuItem12.Text = "&Window";
+			this.menuItemWindow.Text = "&Window";
 			// 
 			// menuItemArrangeHorizontal
 			// 
 			this.menuItemArrangeHorizontal.Text = "Arrange Horizontal";
-			this.menuItemArrangeHorizontal.Activate += new TD.SandBar.MenuButtonItem.ActivateEventHandler(this.menuItemNewHorizontal_Activate);
+			this.menuItemArrangeHorizontal.Activate += new TD.SandBar.MenuButtonItem.ActivateEventHandler(this.menuItemArrangeHorizontal_Activate);
 			// 
 			// menuItemArrangeVertical
 			// 
@@ -793,7 +793,7 @@ namespace at.quaralio.cyveto.ProfIt
 			// 
 			this.menuItemCloseAllDocs.BeginGroup = true;
 			this.menuItemCloseAllDocs.Text = "Close all documents";
-			this.menuItemCloseAllDocs.Activate += new TD.SandBar.MenuButtonItem.ActivateEventHandler(this.menuItemCloseAllDocs_Activate_1);
+			this.menuItemCloseAllDocs.Activate += new TD.SandBar.MenuButtonItem.ActivateEventHandler(this.menuItemCloseAllDocs_Activate);
 			// 
 			// menuItemHelp
 			// 
@@ -814,14 +814,14 @@ namespace at.quaralio.cyveto.ProfIt
 			this.menuItemAbout.Text = "About";
 			this.menuItemAbout.Activate += new TD.SandBar.MenuButtonItem.ActivateEventHandler(this.menuItemAbout_Activate);
 			// 
-			// toolBar2
+			// toolBar
 			// 
-			this.toolBar2.Buttons.AddRange(new TD.SandBar.ToolbarItemBase[] {
-																				this.buttonItem1,
+			this.toolBar.Buttons.AddRange(new TD.SandBar.ToolbarItemBase[] {
+																				this.buttonNewSolution,
 																				this.buttonOpenSolution,
-																				this.buttonImport,
+																				this.buttonSaveSolution,
 																				this.buttonBlockSelection,
-																				this.buttonEditMarking,
+																				this.buttonActivateRangedColors,
 																				this.buttonParseFile,
 																				this.buttonParse,
 																				this.buttonRun,
@@ -832,26 +832,26 @@ namespace at.quaralio.cyveto.ProfIt
 																				this.buttonCtrBlocks,
 																				this.buttonCtrMethods,
 																				this.buttonCtrClasses});
-			this.toolBar2.Dock = System.Windows.Forms.DockStyle.Top;
-			this.toolBar2.DockLine = 1;
-			this.toolBar2.Guid = new System.Guid("ef0f7fd9-dec9-4ae1-a327-2d61a9466edf");
-			this.toolBar2.ImageList = this.imageList;
-			this.toolBar2.Location = new System.Drawing.Point(2, 24);
-			this.toolBar2.Name = "toolBar2";
-			this.toolBar2.Size = new System.Drawing.Size(403, 26);
-			this.toolBar2.TabIndex = 1;
+			this.toolBar.Dock = System.Windows.Forms.DockStyle.Top;
+			this.toolBar.DockLine = 1;
+			this.toolBar.Guid = new System.Guid("ef0f7fd9-dec9-4ae1-a327-2d61a9466edf");
+			this.toolBar.ImageList = this.imageList;
+			this.toolBar.Location = new System.Drawing.Point(2, 24);
+			this.toolBar.Name = "toolBar";
+			this.toolBar.Size = new System.Drawing.Size(403, 26);
+			this.toolBar.TabIndex = 1;
 			// 
-			// buttonItem1
+			// buttonNewSolution
 			// 
-			this.buttonItem1.BuddyMenu = this.menuItemNewSolution;
-			this.buttonItem1.ImageIndex = 7;
-			this.buttonItem1.ToolTipText = "Create new Solution";
+			this.buttonNewSolution.BuddyMenu = this.menuItemNewSolution;
+			this.buttonNewSolution.ImageIndex = 7;
+			this.buttonNewSolution.ToolTipText = "Create new Solution";
 			// 
-			// buttonImport
+			// buttonSaveSolution
 			// 
-			this.buttonImport.BuddyMenu = this.menuItemSaveSolution;
-			this.buttonImport.ImageIndex = 9;
-			this.buttonImport.ToolTipText = "Solutions are saved automatically in this version";
+			this.buttonSaveSolution.BuddyMenu = this.menuItemSaveSolution;
+			this.buttonSaveSolution.ImageIndex = 9;
+			this.buttonSaveSolution.ToolTipText = "Solutions are saved automatically in this version";
 			// 
 			// buttonBlockSelection
 			// 
@@ -861,11 +861,11 @@ namespace at.quaralio.cyveto.ProfIt
 			this.buttonBlockSelection.ImageIndex = 12;
 			this.buttonBlockSelection.ToolTipText = "Activate marking of blocks";
 			// 
-			// buttonEditMarking
+			// buttonActivateRangedColors
 			// 
-			this.buttonEditMarking.BuddyMenu = this.menuButtonActivateRangedColors;
-			this.buttonEditMarking.ImageIndex = 13;
-			this.buttonEditMarking.ToolTipText = "Activate Frequency Ranges";
+			this.buttonActivateRangedColors.BuddyMenu = this.menuButtonActivateRangedColors;
+			this.buttonActivateRangedColors.ImageIndex = 13;
+			this.buttonActivateRangedColors.ToolTipText = "Activate Frequency Ranges";
 			// 
 			// buttonParseFile
 			// 
@@ -942,8 +942,8 @@ namespace at.quaralio.cyveto.ProfIt
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(768, 518);
 			this.Controls.Add(this.docManager);
-			this.Controls.Add(this.dockHost2);
-			this.Controls.Add(this.dockHost1);
+			this.Controls.Add(this.dockHostBottom);
+			this.Controls.Add(this.dockHostRight);
 			this.Controls.Add(this.statusBar);
 			this.Controls.Add(this.leftSandBarDock);
 			this.Controls.Add(this.rightSandBarDock);
@@ -957,13 +957,13 @@ namespace at.quaralio.cyveto.ProfIt
 			this.SizeChanged += new System.EventHandler(this.Profiler_SizeChanged);
 			((System.ComponentModel.ISupportInitialize)(this.statusBarPanelInfo)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.statusBarPositionInfo)).EndInit();
-			this.dockHost1.ResumeLayout(false);
+			this.dockHostRight.ResumeLayout(false);
 			this.dockPanelRight.ResumeLayout(false);
 			this.dockControlExplorer.ResumeLayout(false);
 			this.dockControlBlocks.ResumeLayout(false);
 			this.dockControlMethod.ResumeLayout(false);
 			this.dockControlClasses.ResumeLayout(false);
-			this.dockHost2.ResumeLayout(false);
+			this.dockHostBottom.ResumeLayout(false);
 			this.dockPanelBottom.ResumeLayout(false);
 			this.dockControlOutput.ResumeLayout(false);
 			this.dockControlResults.ResumeLayout(false);
@@ -1032,7 +1032,7 @@ namespace at.quaralio.cyveto.ProfIt
 				// count has already been incremented for this item, so 2 marks the first entry.
 				// Only that entry starts a new menu group.
 				item.BeginGroup = (count == 2);
-				item.Activate += new MenuButtonItem.ActivateEventHandler(this.menuItemOpenSolution_Activate);
+				item.Activate += new MenuButtonItem.ActivateEventHandler(this.menuItemLastSolution_Activate);
 				// Inserting at Count-1 keeps "Exit" last and keeps the entries in LastSolutions
 				// order. This layout is what the removal loop above depends on.
 				menuItemFile.MenuItems.Insert(menuItemFile.MenuItems.Count - 1, item);
@@ -1125,7 +1125,7 @@ namespace at.quaralio.cyveto.ProfIt
 			}
 		}
 
-		static void CallDataBind() {
+		static void ImportStoredBlocks() {
 			// storedBlocks is replaced by whatever LoadCounters returns. A null result is reported
 			// on the console instead of being imported.
 			if (storedBlocks != null) {
@@ -1145,7 +1145,7 @@ namespace at.quaralio.cyveto.ProfIt
 
 		static void LoadCounters() {
 			storedBlocks = at.quaralio.cyveto.ProfIt.CodeGen.CounterConverter.LoadCounters(at.quaralio.cyveto.ProfIt.Components.SolutionController.CurrentSolution);
-			CallDataBind();
+			ImportStoredBlocks();
 		}
 		
 		static MethodInvoker LoadCountersFromFile = new MethodInvoker(LoadCounters);
@@ -1169,12 +1169,12 @@ namespace at.quaralio.cyveto.ProfIt
 			Console.WriteLine("\n----\n[Prof-It] Process has exited with code " + ((Process)sender).ExitCode);
 		}
 
-		private void menuItemOpenProject_Click(object sender, System.EventArgs e) {
+		private void menuItemOpenSolution_Click(object sender, System.EventArgs e) {
 			statusBarPanelInfo.Text = at.quaralio.cyveto.ProfIt.Dialogs.DialogProvider.ShowOpenSolutionDialog();			
 		}
 		
-		private void menuItemNewProject_Click(object sender, System.EventArgs e) {
-		    statusBarPanelInfo.Text = at.quaralio.cyveto.ProfIt.Dialogs.DialogProvider.ShowNewProjectDialog();
+		private void menuItemNewSolution_Click(object sender, System.EventArgs e) {
+		    statusBarPanelInfo.Text = at.quaralio.cyveto.ProfIt.Dialogs.DialogProvider.ShowNewSolutionDialog();
 		}
 
 		private void menuItemParse_Click(object sender, System.EventArgs e) {
@@ -1201,13 +1201,13 @@ namespace at.quaralio.cyveto.ProfIt
 
 		private void menuItemBuild_Activate(object sender, System.EventArgs e) {
 			DeleteOutput();
-			showTab(dockHost2, dockPanelBottom, dockControlOutput);
+			showTab(dockHostBottom, dockPanelBottom, dockControlOutput);
 			SolutionManager.BuildSolution();
 		}
 
 		private void menuItemRun_Activate(object sender, System.EventArgs e) {
 			DeleteOutput();
-			showTab(dockHost2, dockPanelBottom, dockControlOutput);
+			showTab(dockHostBottom, dockPanelBottom, dockControlOutput);
 			// Buttons are locked only when RunSolution reports that it started the process.
 			// starter_ProcessExited turns them back on.
 			if(SolutionManager.RunSolution(new EventHandler(starter_CounterFileChanged), new EventHandler(starter_ProcessExited))) {
@@ -1218,7 +1218,7 @@ namespace at.quaralio.cyveto.ProfIt
 
 		private void menuButtonImportVS2003_Activate(object sender, System.EventArgs e) {
 			if(at.quaralio.cyveto.ProfIt.Dialogs.DialogProvider.ShowImport2003SolutionDialog()) {
-				showTab(dockHost1, dockPanelRight, dockControlExplorer);
+				showTab(dockHostRight, dockPanelRight, dockControlExplorer);
 			}
 		}
 
@@ -1234,7 +1234,7 @@ namespace at.quaralio.cyveto.ProfIt
 
 		private void menuButtonParseFile_Activate(object sender, System.EventArgs e) {
 			DeleteOutput();
-			showTab(dockHost2, dockPanelBottom, dockControlOutput);
+			showTab(dockHostBottom, dockPanelBottom, dockControlOutput);
 			// FocusedDocument is used without a check, so this relies on the menu item being
 			// enabled only while a profiled document is open.
 			at.quaralio.cyveto.ProfIt.Components.SourceFile file = docManager.FocusedDocument.TextBox.Source;
@@ -1246,27 +1246,27 @@ namespace at.quaralio.cyveto.ProfIt
 		}
 
 		private void menuItemSolutionExplorer_Activate(object sender, System.EventArgs e) {
-			showTab(dockHost1, dockPanelRight, dockControlExplorer);
+			showTab(dockHostRight, dockPanelRight, dockControlExplorer);
 		}
 
 		private void menuItemBlocks_Activate(object sender, System.EventArgs e) {
-			showTab(dockHost1, dockPanelRight, dockControlBlocks);
+			showTab(dockHostRight, dockPanelRight, dockControlBlocks);
 		}
 
 		private void menuItemMethods_Activate(object sender, System.EventArgs e) {
-			showTab(dockHost1, dockPanelRight, dockControlMethod);
+			showTab(dockHostRight, dockPanelRight, dockControlMethod);
 		}
 
 		private void menuItemClasses_Activate(object sender, System.EventArgs e) {
-			showTab(dockHost1, dockPanelRight, dockControlClasses);
+			showTab(dockHostRight, dockPanelRight, dockControlClasses);
 		}
 
 		private void menuItemOutput_Activate(object sender, System.EventArgs e) {
-			showTab(dockHost2, dockPanelBottom, dockControlOutput);
+			showTab(dockHostBottom, dockPanelBottom, dockControlOutput);
 		}
 
 		private void menuItemResults_Activate(object sender, System.EventArgs e) {
-			showTab(dockHost2, dockPanelBottom, dockControlResults);
+			showTab(dockHostBottom, dockPanelBottom, dockControlResults);
 		}
 
 		private void menuButtonResetCounters_Activate(object sender, System.EventArgs e) {
@@ -1296,7 +1296,7 @@ namespace at.quaralio.cyveto.ProfIt
 			docManager.CloseAllDocuments();
 		}
 
-		private void menuItemNewHorizontal_Activate(object sender, System.EventArgs e) {
+		private void menuItemArrangeHorizontal_Activate(object sender, System.EventArgs e) {
 			docManager.WindowAlignment = DocumentManager.SplitAlignment.Horizontal;
 		}
 
@@ -1308,15 +1308,11 @@ namespace at.quaralio.cyveto.ProfIt
 			at.quaralio.cyveto.ProfIt.CodeGen.ProcessStarter.KillCurrentProcess();
 		}
 
-		private void menuItemCloseAllDocs_Activate_1(object sender, System.EventArgs e) {
-			docManager.CloseAllDocuments();
-		}
-
 		private void menuItemSaveSolution_Activate(object sender, System.EventArgs e) {
 			SolutionManager.StoreSolution();			
 		}
 		
-		private void menuItemOpenSolution_Activate(object sender, System.EventArgs e)	{		
+		private void menuItemLastSolution_Activate(object sender, System.EventArgs e)	{		
 			MenuButtonItem item = (MenuButtonItem)sender;
 			// Recent-solution items are numbered from 1 at text index 1. Subtracting 49, the code
 			// of '1', turns "1" into index 0 of LastSolutions. This only holds for single-digit

@@ -61,7 +61,7 @@ namespace at.quaralio.cyveto.ProfIt.Dialogs {
 			return false;
 		}
 
-		public static String ShowNewProjectDialog() {
+		public static String ShowNewSolutionDialog() {
 			NewSolutionDialog dlg = new NewSolutionDialog();
 			if (dlg.ShowDialog () == DialogResult.OK) {
 				SolutionManager.CreateNewSolution(dlg.GetSolution(), dlg.AddFiles);				

@@ -29,9 +29,9 @@ namespace at.quaralio.cyveto.ProfIt.Dialogs
 		private System.Windows.Forms.Button buttonAddRangedColor;
 		private System.Windows.Forms.Button buttonRemoveRangedColor;
 		private System.Windows.Forms.Button buttonEditRangedColor;
-		private System.Windows.Forms.Panel panel2;
+		private System.Windows.Forms.Panel panelExample;
 		private System.Windows.Forms.Label labelExample;
-		private System.Windows.Forms.Panel panel3;
+		private System.Windows.Forms.Panel panelRangedExample;
 		private System.Windows.Forms.Label labelRangedExample;
 		private System.Windows.Forms.ListBox lbRangedColors;
 		private System.Windows.Forms.CheckBox cbActivateColorRanges;
@@ -135,14 +135,14 @@ namespace at.quaralio.cyveto.ProfIt.Dialogs
 			this.tabPageColors = new System.Windows.Forms.TabPage();
 			this.groupBox3 = new System.Windows.Forms.GroupBox();
 			this.lbRangedColors = new System.Windows.Forms.ListBox();
-			this.panel3 = new System.Windows.Forms.Panel();
+			this.panelRangedExample = new System.Windows.Forms.Panel();
 			this.labelRangedExample = new System.Windows.Forms.Label();
 			this.cbActivateColorRanges = new System.Windows.Forms.CheckBox();
 			this.buttonEditRangedColor = new System.Windows.Forms.Button();
 			this.buttonRemoveRangedColor = new System.Windows.Forms.Button();
 			this.buttonAddRangedColor = new System.Windows.Forms.Button();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
-			this.panel2 = new System.Windows.Forms.Panel();
+			this.panelExample = new System.Windows.Forms.Panel();
 			this.labelExample = new System.Windows.Forms.Label();
 			this.buttonEditMarkedBlockColor = new System.Windows.Forms.Button();
 			this.tabPageCountersImport = new System.Windows.Forms.TabPage();
@@ -157,9 +157,9 @@ namespace at.quaralio.cyveto.ProfIt.Dialogs
 			this.tabControl.SuspendLayout();
 			this.tabPageColors.SuspendLayout();
 			this.groupBox3.SuspendLayout();
-			this.panel3.SuspendLayout();
+			this.panelRangedExample.SuspendLayout();
 			this.groupBox2.SuspendLayout();
-			this.panel2.SuspendLayout();
+			this.panelExample.SuspendLayout();
 			this.tabPageCountersImport.SuspendLayout();
 			this.groupBox1.SuspendLayout();
 			this.SuspendLayout();
@@ -191,7 +191,7 @@ namespace at.quaralio.cyveto.ProfIt.Dialogs
 			// groupBox3
 			// 
 			this.groupBox3.Controls.Add(this.lbRangedColors);
-			this.groupBox3.Controls.Add(this.panel3);
+			this.groupBox3.Controls.Add(this.panelRangedExample);
 			this.groupBox3.Controls.Add(this.cbActivateColorRanges);
 			this.groupBox3.Controls.Add(this.buttonEditRangedColor);
 			this.groupBox3.Controls.Add(this.buttonRemoveRangedColor);
@@ -211,15 +211,15 @@ namespace at.quaralio.cyveto.ProfIt.Dialogs
 			this.lbRangedColors.TabIndex = 7;
 			this.lbRangedColors.SelectedIndexChanged += new System.EventHandler(this.lbRangedColors_SelectedIndexChanged);
 			// 
-			// panel3
+			// panelRangedExample
 			// 
-			this.panel3.BackColor = System.Drawing.Color.White;
-			this.panel3.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-			this.panel3.Controls.Add(this.labelRangedExample);
-			this.panel3.Location = new System.Drawing.Point(16, 120);
-			this.panel3.Name = "panel3";
-			this.panel3.Size = new System.Drawing.Size(200, 24);
-			this.panel3.TabIndex = 6;
+			this.panelRangedExample.BackColor = System.Drawing.Color.White;
+			this.panelRangedExample.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+			this.panelRangedExample.Controls.Add(this.labelRangedExample);
+			this.panelRangedExample.Location = new System.Drawing.Point(16, 120);
+			this.panelRangedExample.Name = "panelRangedExample";
+			this.panelRangedExample.Size = new System.Drawing.Size(200, 24);
+			this.panelRangedExample.TabIndex = 6;
 			// 
 			// labelRangedExample
 			// 
@@ -271,7 +271,7 @@ namespace at.quaralio.cyveto.ProfIt.Dialogs
 			// 
 			// groupBox2
 			// 
-			this.groupBox2.Controls.Add(this.panel2);
+			this.groupBox2.Controls.Add(this.panelExample);
 			this.groupBox2.Controls.Add(this.buttonEditMarkedBlockColor);
 			this.groupBox2.Location = new System.Drawing.Point(8, 16);
 			this.groupBox2.Name = "groupBox2";
@@ -280,15 +280,15 @@ namespace at.quaralio.cyveto.ProfIt.Dialogs
 			this.groupBox2.TabStop = false;
 			this.groupBox2.Text = "Currently marked block";
 			// 
-			// panel2
+			// panelExample
 			// 
-			this.panel2.BackColor = System.Drawing.Color.White;
-			this.panel2.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-			this.panel2.Controls.Add(this.labelExample);
-			this.panel2.Location = new System.Drawing.Point(16, 24);
-			this.panel2.Name = "panel2";
-			this.panel2.Size = new System.Drawing.Size(200, 24);
-			this.panel2.TabIndex = 1;
+			this.panelExample.BackColor = System.Drawing.Color.White;
+			this.panelExample.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+			this.panelExample.Controls.Add(this.labelExample);
+			this.panelExample.Location = new System.Drawing.Point(16, 24);
+			this.panelExample.Name = "panelExample";
+			this.panelExample.Size = new System.Drawing.Size(200, 24);
+			this.panelExample.TabIndex = 1;
 			// 
 			// labelExample
 			// 
@@ -407,9 +407,9 @@ namespace at.quaralio.cyveto.ProfIt.Dialogs
 			this.tabControl.ResumeLayout(false);
 			this.tabPageColors.ResumeLayout(false);
 			this.groupBox3.ResumeLayout(false);
-			this.panel3.ResumeLayout(false);
+			this.panelRangedExample.ResumeLayout(false);
 			this.groupBox2.ResumeLayout(false);
-			this.panel2.ResumeLayout(false);
+			this.panelExample.ResumeLayout(false);
 			this.tabPageCountersImport.ResumeLayout(false);
 			this.groupBox1.ResumeLayout(false);
 			this.ResumeLayout(false);
@@ -546,7 +546,7 @@ namespace at.quaralio.cyveto.ProfIt.Dialogs
 			this.buttonRemoveRangedColor.Enabled = 
 			this.buttonEditRangedColor.Enabled = 
 			this.lbRangedColors.Enabled = 
-			this.panel3.Visible = cb.Checked;
+			this.panelRangedExample.Visible = cb.Checked;
 		}
 
 
