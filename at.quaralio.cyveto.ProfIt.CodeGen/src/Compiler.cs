@@ -74,7 +74,7 @@ namespace at.quaralio.cyveto.ProfIt.CodeGen
 			CompilerParameters cp = new CompilerParameters( new string[ 0 ] );
 			cp.GenerateExecutable = project.OutputType == OutputType.EXE;
 			cp.IncludeDebugInformation = false;
-			String cpath = "";
+			String compilerOptions = "";
 			int count;
 			foreach (SourceFile sf in project.Files)
 			{
@@ -82,7 +82,7 @@ namespace at.quaralio.cyveto.ProfIt.CodeGen
 				{
 					try
 					{
-						cpath +=
+						compilerOptions +=
 							"/res:\""
 							+ ResourceGenerator.GenerateResourceFile( sf.FileName, project.Name ) + "\" ";
 					}
@@ -92,7 +92,7 @@ namespace at.quaralio.cyveto.ProfIt.CodeGen
 					}
 				}
 			}
-			cp.CompilerOptions = cpath;
+			cp.CompilerOptions = compilerOptions;
 			cp.ReferencedAssemblies.Add( SystemInfo.ExeDirectory + "/at.quaralio.cyveto.ProfIt.Runtime.dll" );
 			File.Copy( SystemInfo.ExeDirectory + "/at.quaralio.cyveto.ProfIt.Runtime.dll", project.OutputDirectory + "/at.quaralio.cyveto.ProfIt.Runtime.dll", true );
 			cp.ReferencedAssemblies.Add( "System.dll" );
@@ -191,14 +191,14 @@ namespace at.quaralio.cyveto.ProfIt.CodeGen
 
 		private static void copyAllFiles( Project source, Project dest )
 		{
-			String[] s = Directory.GetFiles( source.OutputDirectory );
-			String s1 ;
-			foreach ( String s2 in s )
+			String[] files = Directory.GetFiles( source.OutputDirectory );
+			String target ;
+			foreach ( String file in files )
 			{
-				s1 = dest.OutputDirectory + "/" + FileUtility.ToShortFileName( s2 );
+				target = dest.OutputDirectory + "/" + FileUtility.ToShortFileName( file );
 				try 
 				{
-					File.Copy( s2, s1, true ); }
+					File.Copy( file, target, true ); }
 				catch( Exception e )
 				{
 					Console.WriteLine( e ); 

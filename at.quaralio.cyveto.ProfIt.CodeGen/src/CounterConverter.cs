@@ -26,7 +26,7 @@ namespace at.quaralio.cyveto.ProfIt.CodeGen
 				CounterArray results = (CounterArray)bformatter.Deserialize( s );
 				s.Close( );
 				
-				s = File.OpenRead( solution.CounterFileName2 );
+				s = File.OpenRead( solution.BlocksFileName );
 				bformatter = new BinaryFormatter( );
 				bformatter.Binder = new ModelBinder( );
 				results.Counters = (ArrayList)bformatter.Deserialize( s );
@@ -76,7 +76,7 @@ namespace at.quaralio.cyveto.ProfIt.CodeGen
 
 			s.Close( );
 
-			s = File.Create( solution.CounterFileName2 );
+			s = File.Create( solution.BlocksFileName );
 			formatter = new BinaryFormatter( );
 
 			formatter.Serialize( s, solution.CounterArray.Counters );

@@ -33,7 +33,7 @@ namespace at.quaralio.cyveto.ProfIt.CodeGen
 
 			Console.WriteLine( "[Prof-It] Working Directory is " + solution.StartProject.WorkingDirectory );
 			currentProcess.StartInfo.WorkingDirectory = solution.StartProject.WorkingDirectory;
-			if (!File.Exists(solution.CounterFileName)||!File.Exists(solution.CounterFileName2))
+			if (!File.Exists(solution.CounterFileName)||!File.Exists(solution.BlocksFileName))
 			{
 				CounterConverter.StoreCounters(solution);
 			}

@@ -79,7 +79,7 @@ namespace at.quaralio.cyveto.ProfIt.Components
 		/// <summary>
 		/// The file that holds the blocks the counters of CounterFileName belong to.
 		/// </summary>
-		public string CounterFileName2
+		public string BlocksFileName
 		{
 			get { return FileUtility.FormatPath(startProject.WorkingDirectory + "\\" + name + "_blocks.counters"); }
 		}

@@ -21,7 +21,7 @@ namespace at.quaralio.cyveto.ProfIt.Controls
 		private ComboBox cbDisplayMode;
 		protected string currentFileName;
 		private ColumnSorter sorter = new ColumnSorter();
-		protected ProfilingResult csfc = new ProfilingResult();
+		protected ProfilingResult profilingResult = new ProfilingResult();
 		protected CounterDisplayMode displayMode = CounterDisplayMode.ALL;
 
 		public AbstractListView()
@@ -52,9 +52,9 @@ namespace at.quaralio.cyveto.ProfIt.Controls
 			// Without a solution an empty result is used so the list is cleared rather than left
 			// showing stale rows.
 			if (SolutionController.CurrentSolution != null)
-				csfc = SolutionController.CurrentSolution.GetLastProfilingResult();
+				profilingResult = SolutionController.CurrentSolution.GetLastProfilingResult();
 			else
-				csfc = new ProfilingResult();
+				profilingResult = new ProfilingResult();
 
 			updateCounters();
 		}
@@ -100,9 +100,9 @@ namespace at.quaralio.cyveto.ProfIt.Controls
 			IComparer ic = listView.ListViewItemSorter;
 			listView.ListViewItemSorter = null;
 
-			if (csfc != null)
+			if (profilingResult != null)
 			{
-				foreach (CounterCollection counters in csfc.GetCounters())
+				foreach (CounterCollection counters in profilingResult.GetCounters())
 				{
 					// In FILE mode only the collection whose FileName equals currentFileName is
 					// shown; a null currentFileName matches no file name.
