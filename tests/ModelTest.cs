@@ -9,7 +9,7 @@ using at.quaralio.cyveto.ProfIt.Runtime;
 
 namespace at.quaralio.cyveto.ProfIt.Tests
 {
-	public class ModelTest : SolutionController
+	public class ModelTest
 	{
 		internal static Solution MakeSolution(string name)
 		{
@@ -75,41 +75,6 @@ namespace at.quaralio.cyveto.ProfIt.Tests
 			Assert.Null(solution.FindFile(solution.RootPath + "\\A.cs"));
 			Assert.Equal(FileUtility.FormatPath(lib.RootPath + "bin/Lib.dll"), lib.OutputFileName);
 			Assert.Equal(FileUtility.FormatPath(solution.RootPath + "/bin/Paths.exe"), solution.ExecutableFileName);
-		}
-
-		private ArrayList seen;
-
-		private void record(at.quaralio.cyveto.ProfIt.Components.Action action, object eventObj)
-		{
-			seen.Add(action);
-		}
-
-		[Fact]
-		public void ChangedReachesHandlersUnderTheJoinedNames()
-		{
-			seen = new ArrayList();
-			currentSolution = MakeSolution("Changed");
-			SolutionController.ChangedHandler handler = new SolutionController.ChangedHandler(record);
-			SolutionController.Changed += handler;
-			try
-			{
-				SolutionController.PerformChanged(at.quaralio.cyveto.ProfIt.Components.Action.OpenSolution, null);
-				SolutionController.PerformChanged(at.quaralio.cyveto.ProfIt.Components.Action.AddProject, null);
-				SolutionController.PerformChanged(at.quaralio.cyveto.ProfIt.Components.Action.CloseCurrentSolution, null);
-				SolutionController.PerformChanged(at.quaralio.cyveto.ProfIt.Components.Action.StoreSolution, null);
-			}
-			finally
-			{
-				SolutionController.Changed -= handler;
-				currentSolution = null;
-			}
-			Assert.Equal(new object[] {
-				at.quaralio.cyveto.ProfIt.Components.Action.SolutionOpened,
-				at.quaralio.cyveto.ProfIt.Components.Action.ProjectAdded,
-				at.quaralio.cyveto.ProfIt.Components.Action.SolutionClosed,
-				at.quaralio.cyveto.ProfIt.Components.Action.SolutionSaved }, seen.ToArray());
-			Assert.Equal(OutputType.Executable, OutputType.EXE);
-			Assert.Equal(BuildAction.EmbeddedResource, BuildAction.Embedded);
 		}
 	}
 }

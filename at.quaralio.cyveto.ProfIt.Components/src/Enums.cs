@@ -23,8 +23,7 @@ namespace at.quaralio.cyveto.ProfIt.Components
 	}
 
 	/// <summary>
-	/// What SolutionController.Changed reports. The request a caller sends and the event its
-	/// listeners handle are one value under two names (OpenSolution is SolutionOpened, ...).
+	/// What SolutionController.Changed reports.
 	/// </summary>
 	public enum Action
 	{
@@ -39,10 +38,6 @@ namespace at.quaralio.cyveto.ProfIt.Components
 		RangedColorsChanged,
 		SelectionFile,
 		SelectionStart,
-		SelectionStop,
-		OpenSolution = SolutionOpened,
-		StoreSolution = SolutionSaved,
-		CloseCurrentSolution = SolutionClosed,
-		AddProject = ProjectAdded
+		SelectionStop
 	}
 }

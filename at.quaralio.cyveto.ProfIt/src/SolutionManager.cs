@@ -43,7 +43,7 @@ namespace at.quaralio.cyveto.ProfIt
       }
 
       currentSolution = solution;
-      PerformChanged(Action.OpenSolution, solution);
+      PerformChanged(Action.SolutionOpened, solution);
     }
 
     /// <summary>
@@ -58,7 +58,7 @@ namespace at.quaralio.cyveto.ProfIt
       {
         addFilesToProject(path, project);
       }
-      PerformChanged(Action.AddProject, project);
+      PerformChanged(Action.ProjectAdded, project);
     }
 
     /// <summary>
@@ -86,7 +86,7 @@ namespace at.quaralio.cyveto.ProfIt
     {
       AskForStore();
       currentSolution = null;
-      PerformChanged(Action.CloseCurrentSolution, null);
+      PerformChanged(Action.SolutionClosed, null);
     }
 
     public static void OpenSolution (Solution solution)
@@ -104,7 +104,7 @@ namespace at.quaralio.cyveto.ProfIt
         Configuration.AddSolution (GetStorePath(solution));
       }
 
-      PerformChanged(Action.OpenSolution, solution);
+      PerformChanged(Action.SolutionOpened, solution);
 
       if ((Configuration.ImportCountersStrategy & ImportCounters.None) == 0)
       {
@@ -308,7 +308,7 @@ namespace at.quaralio.cyveto.ProfIt
           currentSolution.Changed = false;
 
           Configuration.AddSolution (filename);
-          SolutionController.PerformChanged (Action.StoreSolution, currentSolution);
+          SolutionController.PerformChanged (Action.SolutionSaved, currentSolution);
         }
         catch (Exception e)
         {
