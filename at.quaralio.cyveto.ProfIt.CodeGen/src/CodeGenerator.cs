@@ -46,7 +46,7 @@ namespace at.quaralio.cyveto.ProfIt.CodeGen
 					while ((cc != null) && (cc.Start < block.Start))
 					{
 						sb.Append( sr.Substring( cur_pos, cc.BodyStart.Abs - cur_pos ) );
-						sb.Append( "private static int[] ___profIt_Array = at.quaralio.cyveto.ProfIt.Runtime.Incrementor.Get(" + ""
+						sb.Append( "private static int[] ___profIt_Array = at.quaralio.cyveto.ProfIt.Runtime.Incrementor.Get("
 							+ "System.Environment.CurrentDirectory + \"\\\\" + sol.Name + "_runtime.counters\""
 							+ ").cnt;\r\n" );
 						cur_pos = cc.BodyStart.Abs;

@@ -144,7 +144,7 @@ namespace at.quaralio.cyveto.ProfIt.CodeGen
 
 			CompilerResults cr;
 			string[] counterFiles =
-				new String[ count++ ];
+				new String[ count ];
 			count = 0;
 			if (SystemInfo.CreateProfiledSourceFiles)
 			{

@@ -1314,11 +1314,10 @@ namespace at.quaralio.cyveto.ProfIt
 		
 		private void menuItemLastSolution_Activate(object sender, System.EventArgs e)	{		
 			MenuButtonItem item = (MenuButtonItem)sender;
-			// Recent-solution items are numbered from 1 at text index 1. Subtracting 49, the code
-			// of '1', turns "1" into index 0 of LastSolutions. This only holds for single-digit
-			// numbers.
-			int index = (int)item.Text[1] - 49;
-			SolutionManager.OpenSolution((string)Configuration.LastSolutions[index].ToString());
+			// Recent-solution items are numbered from 1 at text index 1. Subtracting '1' turns "1"
+			// into index 0 of LastSolutions. This only holds for single-digit numbers.
+			int index = item.Text[1] - '1';
+			SolutionManager.OpenSolution((string)Configuration.LastSolutions[index]);
 		}
 
 		private void menuButtonHelp_Activate(object sender, System.EventArgs e) {
@@ -1411,8 +1410,8 @@ namespace at.quaralio.cyveto.ProfIt
 		}
 
 		private void Profiler_SizeChanged(object sender, EventArgs e) {
-			// Leaves 150 pixels, the width given to statusBarPositionInfo, for the position panel.
-			statusBarPanelInfo.Width = ((Profiler)sender).Width - 150;
+			// Leaves the position panel its width.
+			statusBarPanelInfo.Width = Width - statusBarPositionInfo.Width;
 		}			
 	}
 }
